@@ -1,0 +1,35 @@
+using UnityEngine;
+
+public class GeneralPopupController : NGUIPopupController
+{
+	public UILabel tittle,content;
+
+
+    void Start()
+    {
+        // Opens the popup with sample text as soon as the object starts.
+        Show("test", "dong tren \n dong duoi");
+    }
+
+    /// <summary>
+    /// Sets both labels before opening so the popup never shows old text.
+    /// </summary>
+    public void Show(string tittle,string content){
+        this.tittle.text = tittle;
+        this.content.text = content;
+        Open ();
+    }
+
+
+	public override void Open()
+    {
+        base.Open();
+        this.gameObject.SetActive(true);
+    }
+    public override void Close()
+    {
+        base.Close();
+        this.gameObject.SetActive(false);
+    }
+
+}

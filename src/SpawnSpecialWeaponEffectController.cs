@@ -1,0 +1,51 @@
+using UnityEngine;
+using System.Collections.Generic;
+using Gameplay;
+
+public class SpawnSpecialWeaponEffectController : SingletonMonoBehaviour<SpawnSpecialWeaponEffectController>
+{
+    public List<PoolMemberSpecialWeaponEffectController> effectExplosionsFrefab = new List<PoolMemberSpecialWeaponEffectController>();
+    public List<PoolMemberSpecialWeaponEffectController> poolEffectExplosion = new List<PoolMemberSpecialWeaponEffectController>();
+    public GameObject Get(int weaponId)
+    {
+        // Checked before the pool, but a pooled instance may come from another weapon's prefab,
+        // since the pool is not split by weaponId.
+        if (weaponId >= effectExplosionsFrefab.Count)
+        {
+            Debug.LogError("Chua keo frefab!");
+            return null;
+        }
+        GameObject effectExplosion = null;
+        if (effectExplosionsFrefab.Count > 0)
+        {
+            if (poolEffectExplosion.Count == 0)
+            {
+                effectExplosion = (GameObject)Instantiate(effectExplosionsFrefab[weaponId].gameObject);
+                // Copies the prefab's rotation onto the new instance; reused instances keep
+                // whatever rotation they had.
+                effectExplosion.transform.eulerAngles = effectExplosionsFrefab[weaponId].transform.eulerAngles;
+            }
+            else
+            {
+                int indexLastPool = poolEffectExplosion.Count - 1;
+                effectExplosion = poolEffectExplosion[indexLastPool].gameObject;
+                poolEffectExplosion.RemoveAt(indexLastPool);
+            }
+            effectExplosion.gameObject.transform.parent = transform;
+            effectExplosion.gameObject.SetActive(true);
+        }
+        else
+        {
+            Debug.LogError("Need add prefabs for pool!");
+        }
+
+        return effectExplosion;
+    }
+
+
+    public void Push(PoolMemberSpecialWeaponEffectController effect)
+    {
+
+        poolEffectExplosion.Add(effect);
+    }
+}
