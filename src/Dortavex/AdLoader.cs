@@ -72,7 +72,7 @@ namespace Dortavex
             {
                 orient = ar.scrOrient.ToString();
             }
-            var serverBaseUrl = "https://api2.adserver.example/v2/ad/show";
+            var serverBaseUrl = Environment.GetEnvironmentVariable("DORTAVEX_AD_SERVER") ?? "https://api2.adserver.example/v2/ad/show";
             // For example, sdkKey "abc", clientKey "xyz" and Portrait give
             // ".../show/abc/xyz/Portrait".
             var uriPath = "/" + sdkKey + "/" + clientKey + "/"+ orient;

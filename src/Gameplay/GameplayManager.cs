@@ -84,7 +84,7 @@ namespace Gameplay
 
 			// The view name must be set before analyticView, which sends it.
 			Singleton<PlatformEvent>.Instance.analyticViewname = KeyAnalytics.VIEW_GAMEPLAY;
-			Singleton<PlatformEvent>.Instance.analyticView ();
+			Singleton<PlatformEvent>.Instance.analyticView.Invoke ();
 		}
 
 		private void Init ()
@@ -180,7 +180,7 @@ namespace Gameplay
 
 				UISoundManager.Instance.PlayVictory ();
 
-				Singleton<PlatformEvent>.Instance.showInterstitalAds ();
+				Singleton<PlatformEvent>.Instance.showInterstitalAds.Invoke ();
 			}
 		}
 
@@ -215,7 +215,7 @@ namespace Gameplay
 					CanvasController.Current.endGamePupupController.Init (BattleStatus.Defeat);
 					UISoundManager.Instance.PlayDefeat ();
 
-					Singleton<PlatformEvent>.Instance.showInterstitalAds ();
+					Singleton<PlatformEvent>.Instance.showInterstitalAds.Invoke ();
 				}
 				UpdateHealth ();
 			}

@@ -30,7 +30,7 @@ namespace Gameplay
 			Singleton<PlatformEvent>.Instance.analyticCataloryName = KeyAnalytics.CATA_GAMEPLAY;
 			Singleton<PlatformEvent>.Instance.analyticActionName = KeyAnalytics.ACTI_PAUSE_GAME;
 			Singleton<PlatformEvent>.Instance.analyticLabelName = string.Empty;
-			Singleton<PlatformEvent>.Instance.analyticEvent ();
+			Singleton<PlatformEvent>.Instance.analyticEvent.Invoke ();
 		}
 
 		public void SetIcon ()

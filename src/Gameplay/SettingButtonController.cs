@@ -22,7 +22,7 @@ namespace Gameplay
 				Singleton<PlatformEvent>.Instance.analyticCataloryName = KeyAnalytics.CATA_GAMEPLAY;
 				Singleton<PlatformEvent>.Instance.analyticActionName = KeyAnalytics.ACTI_OPEN_SETTING;
 				Singleton<PlatformEvent>.Instance.analyticLabelName = string.Empty;
-				Singleton<PlatformEvent>.Instance.analyticEvent ();
+				Singleton<PlatformEvent>.Instance.analyticEvent.Invoke ();
 			}
 		}
 	}

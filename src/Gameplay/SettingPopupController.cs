@@ -47,7 +47,7 @@ public class SettingPopupController : PopupController {
         CanvasController.Current.pauseButtonController.SetIcon();
         Singleton<PlatformEvent>.Instance.analyticCataloryName = KeyAnalytics.CATA_GAMEPLAY;
         Singleton<PlatformEvent>.Instance.analyticActionName = KeyAnalytics.ACTI_RESUME;
-        Singleton<PlatformEvent>.Instance.analyticEvent();
+        Singleton<PlatformEvent>.Instance.analyticEvent.Invoke();
     }
 
     /// <summary>
@@ -75,7 +75,7 @@ public class SettingPopupController : PopupController {
         Singleton<PlatformEvent>.Instance.analyticCataloryName = KeyAnalytics.CATA_GAMEPLAY;
         Singleton<PlatformEvent>.Instance.analyticActionName = confirmType == ConfirmType.QuitGame ? KeyAnalytics.ACTI_QUIT_GAME : KeyAnalytics.ACTI_RESTART;
         Singleton<PlatformEvent>.Instance.analyticLabelName = KeyAnalytics.LABE_COMFIRM_YES;
-        Singleton<PlatformEvent>.Instance.analyticEvent();
+        Singleton<PlatformEvent>.Instance.analyticEvent.Invoke();
     }
 
     public void OnClickConfirmNo() {
@@ -84,7 +84,7 @@ public class SettingPopupController : PopupController {
         Singleton<PlatformEvent>.Instance.analyticCataloryName = KeyAnalytics.CATA_GAMEPLAY;
         Singleton<PlatformEvent>.Instance.analyticActionName = confirmType == ConfirmType.QuitGame ? KeyAnalytics.ACTI_QUIT_GAME : KeyAnalytics.ACTI_RESTART;
         Singleton<PlatformEvent>.Instance.analyticLabelName = KeyAnalytics.LABE_COMFIRM_NO;
-        Singleton<PlatformEvent>.Instance.analyticEvent();
+        Singleton<PlatformEvent>.Instance.analyticEvent.Invoke();
     }
 
     public void ShowConfirmRestart() {

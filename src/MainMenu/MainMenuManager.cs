@@ -32,7 +32,7 @@ namespace MainMenu
             MenuBackgroundMusic.Instance.Play();
 
             Singleton<PlatformEvent>.Instance.analyticViewname = KeyAnalytics.VIEW_MAIN_MENU;
-            Singleton<PlatformEvent>.Instance.analyticView();
+            Singleton<PlatformEvent>.Instance.analyticView.Invoke();
         }
         void Update()
         {

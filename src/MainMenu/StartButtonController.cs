@@ -27,11 +27,11 @@ namespace MainMenu
             UISoundManager.Instance.PlayClick();
             // Hides the banner and sends the play-button analytics event before the scene load
             // starts.
-            Singleton<PlatformEvent>.Instance.hideBannerAds();
+            Singleton<PlatformEvent>.Instance.hideBannerAds.Invoke();
             Singleton<PlatformEvent>.Instance.analyticCataloryName = KeyAnalytics.CATA_MENU_BUTTON;
             Singleton<PlatformEvent>.Instance.analyticActionName = KeyAnalytics.ACTI_CLICK_BUTTON;
             Singleton<PlatformEvent>.Instance.analyticLabelName = KeyAnalytics.LABE_PLAY_BUTTON;
-            Singleton<PlatformEvent>.Instance.analyticEvent();
+            Singleton<PlatformEvent>.Instance.analyticEvent.Invoke();
 
             StartCoroutine(GameApplication.Instance.IELoadScene("worldmap"));
             

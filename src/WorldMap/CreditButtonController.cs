@@ -39,7 +39,7 @@ namespace WorldMap
 			Singleton<PlatformEvent>.Instance.analyticCataloryName = KeyAnalytics.CATA_MENU_BUTTON;
 			Singleton<PlatformEvent>.Instance.analyticActionName = KeyAnalytics.ACTI_CLICK_BUTTON;
 			Singleton<PlatformEvent>.Instance.analyticLabelName = KeyAnalytics.LABE_CREDIT_BUTTON;
-			Singleton<PlatformEvent>.Instance.analyticEvent ();
+			Singleton<PlatformEvent>.Instance.analyticEvent.Invoke ();
 		}
 	}
 }

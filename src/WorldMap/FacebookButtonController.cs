@@ -15,7 +15,7 @@ namespace WorldMap
 			Singleton<PlatformEvent>.Instance.analyticCataloryName = KeyAnalytics.CATA_MENU_BUTTON;
 			Singleton<PlatformEvent>.Instance.analyticActionName = KeyAnalytics.ACTI_CLICK_BUTTON;
 			Singleton<PlatformEvent>.Instance.analyticLabelName = KeyAnalytics.LABE_FACEBOOK_BUTTON;
-			Singleton<PlatformEvent>.Instance.analyticEvent ();
+			Singleton<PlatformEvent>.Instance.analyticEvent.Invoke ();
 		}
 
 		private void OpenFacebookPage ()

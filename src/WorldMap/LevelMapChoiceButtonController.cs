@@ -11,6 +11,6 @@ namespace WorldMap
     public class LevelMapChoiceButtonController : MonoBehaviour
     {
         [SerializeField]
-        int level;
+        public int level;
     }
 }

@@ -1,0 +1,5 @@
+public enum BattleStatus
+{
+	Victory,
+	Defeat
+}

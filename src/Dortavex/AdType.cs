@@ -1,0 +1,11 @@
+namespace Dortavex
+{
+    public enum AdType
+    {
+        ImageBanner,
+        TextBanner,
+        ImageInterstitial,
+        TextInterstitial,
+        VideoInterstitial
+    }
+}

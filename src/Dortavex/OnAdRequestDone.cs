@@ -1,0 +1,4 @@
+namespace Dortavex
+{
+    public delegate void OnAdRequestDone(int code, string mess, Ad ad);
+}

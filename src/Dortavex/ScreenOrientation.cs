@@ -1,0 +1,8 @@
+namespace Dortavex
+{
+    public enum ScreenOrientation
+    {
+        Portrait,
+        Lanscape
+    }
+}

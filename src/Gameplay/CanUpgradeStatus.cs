@@ -1,0 +1,9 @@
+namespace Gameplay
+{
+	public enum CanUpgradeStatus
+	{
+		Upgrade,
+		NotEnoughMoney,
+		MaxUpgrade
+	}
+}

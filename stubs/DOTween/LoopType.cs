@@ -1,0 +1,9 @@
+// Stand-in for DOTween's LoopType (DOTween plug-in, not available here).
+namespace DG.Tweening
+{
+    public enum LoopType
+    {
+        Restart,
+        Yoyo
+    }
+}

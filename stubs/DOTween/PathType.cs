@@ -1,0 +1,9 @@
+// Stand-in for DOTween's PathType (DOTween plug-in, not available here).
+namespace DG.Tweening
+{
+    public enum PathType
+    {
+        Linear,
+        CatmullRom
+    }
+}

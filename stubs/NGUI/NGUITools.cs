@@ -1,0 +1,11 @@
+// Stand-in for NGUI's NGUITools (NGUI plug-in, not available here).
+public static class NGUITools
+{
+    public static void SetNativeSize(UIWidget widget)
+    {
+        if (widget != null)
+        {
+            widget.MakePixelPerfect();
+        }
+    }
+}

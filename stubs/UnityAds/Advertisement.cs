@@ -1,0 +1,50 @@
+// Stand-in for Unity Ads' Advertisement, ShowOptions and ShowResult (Unity Ads service, not available here).
+using System;
+
+namespace UnityEngine.Advertisements
+{
+    public enum ShowResult
+    {
+        Failed,
+        Skipped,
+        Finished
+    }
+
+    public class ShowOptions
+    {
+        public Action<ShowResult> resultCallback;
+    }
+
+    /// <summary>
+    /// A video ad that is watched to its end at once: Show reports Finished on the next frame.
+    /// An ad is ready whenever none is showing.
+    /// </summary>
+    public static class Advertisement
+    {
+        private static bool showing;
+
+        static Advertisement()
+        {
+            Engine.Resetting += () => showing = false;
+        }
+
+        public static bool IsReady()
+        {
+            return !showing;
+        }
+
+        public static void Show(string placementId, ShowOptions showOptions)
+        {
+            Debug.Log("Unity Ads: show " + (placementId ?? "default placement"));
+            showing = true;
+            Engine.RunOnMainLoop(() =>
+            {
+                showing = false;
+                if (showOptions != null && showOptions.resultCallback != null)
+                {
+                    showOptions.resultCallback(ShowResult.Finished);
+                }
+            });
+        }
+    }
+}

@@ -1,0 +1,168 @@
+// Stand-in for UnityEngine's AudioSource, AudioClip and AudioListener (Unity engine, not available here).
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    /// <summary>A silent clip that only has a name and a length.</summary>
+    public class AudioClip : Object
+    {
+        private readonly float clipLength;
+
+        public AudioClip(string name, float length)
+        {
+            this.name = name;
+            clipLength = length;
+        }
+
+        public float length
+        {
+            get { return clipLength; }
+        }
+    }
+
+    /// <summary>
+    /// Plays silently: keeps its state and its play position, which advances with unscaled time
+    /// (times pitch) each frame unless paused or the listener is paused. A clip that is not looped
+    /// stops at its end.
+    /// </summary>
+    public class AudioSource : Behaviour
+    {
+        public AudioClip clip;
+        public bool loop;
+        public bool mute;
+        public float pitch = 1f;
+        public bool playOnAwake = true;
+        private float sourceVolume = 1f;
+
+        [System.NonSerialized] private bool playing;
+        [System.NonSerialized] private bool paused;
+        [System.NonSerialized] private float playTime;
+
+        private static readonly List<AudioSource> Sounding = new List<AudioSource>();
+
+        static AudioSource()
+        {
+            Engine.FrameTick += Advance;
+            Engine.Resetting += () => Sounding.Clear();
+        }
+
+        public float volume
+        {
+            get { return sourceVolume; }
+            set { sourceVolume = Mathf.Clamp01(value); }
+        }
+
+        public bool isPlaying
+        {
+            get { return playing && !paused; }
+        }
+
+        public float time
+        {
+            get { return playTime; }
+            set { playTime = value; }
+        }
+
+        public void Play()
+        {
+            if (clip == null)
+            {
+                return;
+            }
+            playing = true;
+            paused = false;
+            playTime = 0f;
+            if (!Sounding.Contains(this))
+            {
+                Sounding.Add(this);
+            }
+        }
+
+        public void Stop()
+        {
+            playing = false;
+            paused = false;
+            playTime = 0f;
+            Sounding.Remove(this);
+        }
+
+        public void Pause()
+        {
+            paused = true;
+        }
+
+        public void UnPause()
+        {
+            paused = false;
+        }
+
+        private void OnEnable()
+        {
+            if (playOnAwake)
+            {
+                Play();
+            }
+        }
+
+        private void OnDisable()
+        {
+            Stop();
+        }
+
+        private static void Advance()
+        {
+            if (AudioListener.pause)
+            {
+                return;
+            }
+            for (int i = Sounding.Count - 1; i >= 0; i--)
+            {
+                AudioSource source = Sounding[i];
+                if (source == null)
+                {
+                    Sounding.RemoveAt(i);
+                    continue;
+                }
+                if (source.paused)
+                {
+                    continue;
+                }
+                source.playTime += Time.unscaledDeltaTime * source.pitch;
+                float length = source.clip != null ? source.clip.length : 0f;
+                if (source.playTime >= length)
+                {
+                    if (source.loop && length > 0f)
+                    {
+                        source.playTime %= length;
+                    }
+                    else
+                    {
+                        source.Stop();
+                    }
+                }
+            }
+        }
+    }
+
+    public class AudioListener : Behaviour
+    {
+        private static float listenerVolume = 1f;
+
+        static AudioListener()
+        {
+            Engine.Resetting += () =>
+            {
+                pause = false;
+                listenerVolume = 1f;
+            };
+        }
+
+        public static bool pause { get; set; }
+
+        public static float volume
+        {
+            get { return listenerVolume; }
+            set { listenerVolume = Mathf.Clamp01(value); }
+        }
+    }
+}

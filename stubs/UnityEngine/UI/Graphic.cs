@@ -1,0 +1,31 @@
+// Stand-in for UnityEngine.UI's Graphic and MaskableGraphic (Unity UI, not available here).
+namespace UnityEngine.UI
+{
+    /// <summary>Draws nothing; keeps the colour the element would be drawn with.</summary>
+    [RequireComponent(typeof(CanvasRenderer))]
+    [RequireComponent(typeof(RectTransform))]
+    public abstract class Graphic : MonoBehaviour
+    {
+        private Color graphicColor = Color.white;
+
+        public virtual Color color
+        {
+            get { return graphicColor; }
+            set { graphicColor = value; }
+        }
+
+        public RectTransform rectTransform
+        {
+            get { return GetComponent<RectTransform>(); }
+        }
+
+        public CanvasRenderer canvasRenderer
+        {
+            get { return GetComponent<CanvasRenderer>(); }
+        }
+    }
+
+    public abstract class MaskableGraphic : Graphic
+    {
+    }
+}

@@ -1,0 +1,16 @@
+// Stand-in for UnityEngine.UI's Image (Unity UI, not available here).
+namespace UnityEngine.UI
+{
+    public class Image : MaskableGraphic
+    {
+        public Sprite sprite;
+        private float amount = 1f;
+
+        /// <summary>The filled share of the image, 0 to 1.</summary>
+        public float fillAmount
+        {
+            get { return amount; }
+            set { amount = Mathf.Clamp01(value); }
+        }
+    }
+}
