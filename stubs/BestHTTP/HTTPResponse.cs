@@ -11,9 +11,9 @@ namespace BestHTTP
             Data = data;
         }
 
-        public int StatusCode { get; private set; }
+        internal int StatusCode { get; private set; }
 
-        public byte[] Data { get; private set; }
+        internal byte[] Data { get; private set; }
 
         public bool IsSuccess
         {

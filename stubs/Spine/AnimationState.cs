@@ -19,7 +19,7 @@ namespace Spine
 
         public void SetAnimation(int trackIndex, string animationName, bool loop)
         {
-            tracks[trackIndex] = new Track { name = animationName, loop = loop };
+            tracks[trackIndex] = new Track { loop = loop };
         }
 
         public void Update(float delta)
@@ -46,7 +46,6 @@ namespace Spine
 
         private class Track
         {
-            public string name;
             public bool loop;
             public float time;
             public int loopCount;

@@ -25,7 +25,7 @@ namespace UnityEngine
     /// (times pitch) each frame unless paused or the listener is paused. A clip that is not looped
     /// stops at its end.
     /// </summary>
-    public class AudioSource : Behaviour
+    public class AudioSource : MonoBehaviour
     {
         public AudioClip clip;
         public bool loop;

@@ -39,9 +39,9 @@ public static class iTween
     }
 
     /// <summary>
-    /// Keys: position (Vector3 or Transform, world space), time or speed (units per second), delay,
-    /// easetype (EaseType or its name; easeOutExpo by default), oncomplete (a method name sent to
-    /// oncompletetarget, the moved object by default) with oncompleteparams.
+    /// Keys: position (Vector3 or Transform, world space), speed (units per second) or else time (1 s by
+    /// default), easetype (EaseType or its name; easeOutExpo by default), oncomplete (a method name sent to
+    /// oncompletetarget, the moved object by default).
     /// </summary>
     public static void MoveTo(GameObject target, Hashtable args)
     {
@@ -51,7 +51,6 @@ public static class iTween
         {
             target = target,
             kind = Kind.Move,
-            delay = Number(args, "delay", 0),
             time = Number(args, "time", 1),
             speed = Number(args, "speed", 0),
             ease = args.ContainsKey("easetype") ? ToEase(args["easetype"]) : EaseType.easeOutExpo,
@@ -59,8 +58,7 @@ public static class iTween
             get = () => target.transform.position,
             set = v => target.transform.position = v,
             onComplete = args["oncomplete"] as string,
-            onCompleteTarget = args["oncompletetarget"] as GameObject ?? target,
-            onCompleteParams = args["oncompleteparams"]
+            onCompleteTarget = args["oncompletetarget"] as GameObject ?? target
         };
         Launch(motion);
     }
@@ -127,7 +125,7 @@ public static class iTween
                 motions.Remove(m);
                 if (m.onComplete != null && m.onCompleteTarget != null)
                 {
-                    m.onCompleteTarget.SendMessage(m.onComplete, m.onCompleteParams);
+                    m.onCompleteTarget.SendMessage(m.onComplete);
                 }
             }
         }
@@ -178,7 +176,6 @@ public static class iTween
         public Action<Vector3> set;
         public string onComplete;
         public GameObject onCompleteTarget;
-        public object onCompleteParams;
 
         private bool started;
         private float elapsed;
