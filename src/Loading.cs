@@ -3,7 +3,7 @@ using UnityEngine;
 
 /// <summary>
 /// Drives the loading screen and is kept across scene loads. The screen itself belongs to each
-/// scene: it is the object of LoadingController.Current, whose progress text counts up to 100%
+/// scene: it is the object of LoadingController.Current's progress text, which counts up to 100%
 /// over timeShow seconds.
 /// </summary>
 public class Loading : SingletonMonoBehaviour<Loading>
@@ -33,14 +33,14 @@ public class Loading : SingletonMonoBehaviour<Loading>
     {
         isCounting = true;
         countTime = 0;
-        LoadingController.Current.gameObject.SetActive(true);
+        LoadingController.Current.progress.gameObject.SetActive(true);
         SetProgress();
     }
 
     public void HideLoading()
     {
         isCounting = false;
-        LoadingController.Current.gameObject.SetActive(false);
+        LoadingController.Current.progress.gameObject.SetActive(false);
     }
 
     /// <summary>

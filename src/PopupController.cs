@@ -3,9 +3,9 @@ using UnityEngine.UI;
 
 /// <summary>
 /// Base of the uGUI popups. While open, each release of the mouse button is a click: on the popup
-/// when one of its own Buttons was clicked with that release, otherwise outside it. It is judged
-/// one frame after the release, so that the Button's click may come in either frame. The release
-/// of the click that opened the popup does not count.
+/// when one of its own Buttons was clicked since the last release, otherwise outside it. It is
+/// judged one frame after the release, so that the Button's click may come just before or just
+/// after it. The release of the click that opened the popup does not count.
 /// </summary>
 public class PopupController : MonoBehaviour
 {
@@ -69,11 +69,10 @@ public class PopupController : MonoBehaviour
             {
                 OnClickOutside();
             }
+            clickedInside = false;
         }
 
         isReleased = Input.GetMouseButtonUp(0) && !isOpening;
-        if (!isReleased)
-            clickedInside = false;
         isOpening = false;
     }
 
