@@ -115,6 +115,7 @@ namespace UnityEngine
                 return ReplaceTransform();
             }
             var component = (Component)Activator.CreateInstance(type, true);
+            Cloner.InitSerialised(component);
             Attach(component);
             if (component is MonoBehaviour mb)
             {

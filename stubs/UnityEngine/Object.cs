@@ -233,6 +233,21 @@ namespace UnityEngine
             }
         }
 
+        /// <summary>Gives null serialised events and lists a new empty value, as Unity's serialiser does.</summary>
+        internal static void InitSerialised(Component component)
+        {
+            foreach (FieldInfo f in FieldsOf(component.GetType()))
+            {
+                Type t = f.FieldType;
+                bool fill = typeof(Events.UnityEvent).IsAssignableFrom(t)
+                    || (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>));
+                if (fill && f.GetValue(component) == null)
+                {
+                    f.SetValue(component, Activator.CreateInstance(t));
+                }
+            }
+        }
+
         private static FieldInfo[] FieldsOf(Type type)
         {
             if (FieldCache.TryGetValue(type, out FieldInfo[] cached))
