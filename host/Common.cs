@@ -12,7 +12,7 @@ namespace Game
         /// The vertical field of view that shows 7.2 world units at the camera's distance of 10: the
         /// 12.8 x 7.2 battle background fills the 1280 x 720 screen, 100 pixels to a unit.
         /// </summary>
-        public static readonly float FieldOfView = 2f * Mathf.Atan(0.36f) * Mathf.Rad2Deg;
+        public static readonly float FieldOfView = (float)(2.0 * System.Math.Atan(0.36) * 180.0 / System.Math.PI);
 
         public static Camera Camera()
         {

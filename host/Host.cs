@@ -259,10 +259,12 @@ namespace Game
             {
                 text.Append(" \"").Append(Escape(label.text)).Append('"');
             }
-            if (go.GetComponent<SpriteRenderer>() != null || go.GetComponent<Collider2D>() != null)
+            if (go.GetComponent<SpriteRenderer>() != null || go.GetComponent<Collider2D>() != null || go.GetComponent<Camera>() != null)
             {
                 Vector3 p = t.position;
-                text.Append(FormattableString.Invariant($" @({p.x:0.##}, {p.y:0.##})"));
+                text.Append(go.GetComponent<Camera>() != null
+                    ? FormattableString.Invariant($" @({p.x:0.##}, {p.y:0.##}, {p.z:0.##})")
+                    : FormattableString.Invariant($" @({p.x:0.##}, {p.y:0.##})"));
             }
             text.Append('\n');
             foreach (Transform child in Children(t))

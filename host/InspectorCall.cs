@@ -53,7 +53,7 @@ namespace Game
                     continue;
                 }
                 int count = m.GetParameters().Length;
-                bool wanted = (argument == null && objectArgument == null) ? count == 0 : count == 1;
+                bool wanted = (string.IsNullOrEmpty(argument) && objectArgument == null) ? count == 0 : count == 1;
                 if (wanted && (found == null || m.DeclaringType.IsSubclassOf(found.DeclaringType)))
                 {
                     found = m;

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Parameter;
 using UnityEngine;
 using WorldMap;
 
@@ -13,9 +12,6 @@ namespace Game
     {
         /// <summary>The tower slots of a battle; the battle scene has as many TowerChooseControllers.</summary>
         public const int TowerSlots = 4;
-
-        public const int MapCount = 6;
-        public const int WeaponCount = 2;
 
         public static void Build()
         {
@@ -57,9 +53,9 @@ namespace Game
             Wire.Set(scrollView, "content", content);
 
             var buttons = new List<MapButtonController>();
-            for (int i = 0; i < MapCount; i++)
+            for (int i = 0; i < Prefabs.MapCount; i++)
             {
-                GameObject go = Wire.NguiButton(content, "Map" + i, WorldMapParameter.Instance.GetMapInfo(i).name);
+                GameObject go = Wire.NguiButton(content, "Map" + i, "Mission " + (i + 1));
                 Wire.At(go, 150 * i, 0);
                 MapButtonController button = Wire.Add<MapButtonController>(go);
                 button.mapId = i;
@@ -68,14 +64,11 @@ namespace Game
                 GameObject stars = Wire.Obj("Stars", go);
                 StarsGroupController group = Wire.Add<StarsGroupController>(stars);
                 var on = new List<GameObject>();
-                var off = new List<GameObject>();
                 for (int s = 0; s < 5; s++)
                 {
-                    off.Add(Wire.Sprite(stars, "StarOff" + s, "star_off").gameObject);
                     on.Add(Wire.Sprite(stars, "Star" + s, "star_on").gameObject);
                 }
                 Wire.Set(group, "starsOn", on);
-                Wire.Set(group, "starsOff", off);
                 Wire.Set(button, "starsGroupController", group);
                 buttons.Add(button);
             }
@@ -175,7 +168,7 @@ namespace Game
             string[] levels = { "NormalButton", "HardButton", "NightmareButton" };
             for (int level = 0; level < levels.Length; level++)
             {
-                GameObject button = Wire.NguiButton(go, levels[level], ((BattleLevel)level).ToString());
+                GameObject button = Wire.NguiButton(go, levels[level], ((Gameplay.BattleLevel)level).ToString());
                 LevelMapChoiceButtonController choice = Wire.Add<LevelMapChoiceButtonController>(button);
                 choice.level = level;
                 Wire.OnClick(button, popup, "OnClickLevelButton", choice);
@@ -190,7 +183,7 @@ namespace Game
             SelectTowerGroupController selectTowers = Wire.Add<SelectTowerGroupController>(select);
             var icons = new List<UISprite>();
             var locks = new List<GameObject>();
-            for (int id = 0; id < TowerParameter.Instance.GetNumberOfTower(); id++)
+            for (int id = 0; id < Prefabs.TowerCount; id++)
             {
                 GameObject tower = Wire.NguiButton(select, "Tower" + id, null, selectTowers, "OnClickTower", id);
                 tower.GetComponent<UISprite>().spriteName = "tower_icon_" + id;
@@ -216,9 +209,9 @@ namespace Game
             // The special weapons and the slot of the chosen one.
             GameObject skills = Wire.Obj("SelectSkillGroup", go);
             manager.selectSkillGroupController = Wire.Add<SelectSkillGroupController>(skills);
-            for (int id = 0; id < WeaponCount; id++)
+            for (int id = 0; id < Prefabs.WeaponCount; id++)
             {
-                GameObject weapon = Wire.NguiButton(skills, "Weapon" + id, WeaponParameter.Instance.GetWeaponName(id));
+                GameObject weapon = Wire.NguiButton(skills, "Weapon" + id, null);
                 SelectWeaponButtonController button = Wire.Add<SelectWeaponButtonController>(weapon);
                 button.id = id;
                 button.icon = Wire.Sprite(weapon, "Icon", "weapon_icon_" + id).gameObject;
