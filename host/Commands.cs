@@ -7,10 +7,6 @@ using UnityEngine.UI;
 
 namespace Game
 {
-    /// <summary>
-    /// The typed commands. Each advances the game by at least one frame of 1/60 s; between commands no
-    /// time passes. Points "x y" are world coordinates (the battle map spans -6.4..6.4 by -3.6..3.6).
-    /// </summary>
     public static class Commands
     {
         public const string Help =
@@ -103,7 +99,6 @@ namespace Game
             return go;
         }
 
-        /// <summary>The screen point (pixels) of a world point, as the main camera shows it.</summary>
         public static Vector3 ScreenPoint(Vector3 world)
         {
             Camera camera = Camera.main;
@@ -115,10 +110,6 @@ namespace Game
             return new Vector3(p.x, p.y, 0f);
         }
 
-        /// <summary>
-        /// The pointer goes to the object; it is pressed (OnMouseDown as that frame begins) and released
-        /// (OnMouseUp and the click as that frame begins), then one more frame passes.
-        /// </summary>
         public static void Click(string path)
         {
             GameObject go = Required(path);
@@ -153,10 +144,6 @@ namespace Game
             Engine.Step();
         }
 
-        /// <summary>
-        /// Pressed on the object (or at a point), held while the pointer moves to the end point over a few
-        /// frames and rests there, then released.
-        /// </summary>
         public static void Drag(string[] args)
         {
             if (args.Length < 3)
@@ -203,9 +190,6 @@ namespace Game
             Engine.Step();
         }
 
-        /// <summary>
-        /// "pan dx dy": one finger moved by dx, dy pixels; "pinch d": two fingers spread by d pixels.
-        /// </summary>
         public static void Touch(string[] args)
         {
             var centre = new Vector2(Screen.width / 2f, Screen.height / 2f);
@@ -245,9 +229,6 @@ namespace Game
             Engine.Step();
         }
 
-        /// <summary>
-        /// Frames at the pace of real time, so that answers from the network arrive meanwhile.
-        /// </summary>
         public static void Sleep(float seconds)
         {
             int frames = Math.Max(1, (int)Math.Ceiling(seconds / Engine.FrameTime));
@@ -258,10 +239,6 @@ namespace Game
             }
         }
 
-        /// <summary>
-        /// Places a component on the object at path (made, with any missing parents, if there is none);
-        /// on a new object the fields are set before it wakes.
-        /// </summary>
         public static void AddComponent(string[] args)
         {
             if (args.Length < 2)

@@ -3,15 +3,8 @@ using UnityEngine.UI;
 
 namespace Game
 {
-    /// <summary>
-    /// Objects every scene has: the camera, the interface sounds and the loading screen.
-    /// </summary>
     public static class Common
     {
-        /// <summary>
-        /// The vertical field of view that shows 7.2 world units at the camera's distance of 10: the
-        /// 12.8 x 7.2 battle background fills the 1280 x 720 screen, 100 pixels to a unit.
-        /// </summary>
         public static readonly float FieldOfView = (float)(2.0 * System.Math.Atan(0.36) * 180.0 / System.Math.PI);
 
         public static Camera Camera()
@@ -35,11 +28,6 @@ namespace Game
             return sounds;
         }
 
-        /// <summary>
-        /// The loading screen of the scene (LoadingController with its progress text). It wakes with the
-        /// scene so that LoadingController.Current is this scene's; unless shown is set, it is hidden
-        /// when the first frame begins.
-        /// </summary>
         public static GameObject LoadingScreen(GameObject canvas, bool shown)
         {
             GameObject go = Wire.Obj("LoadingScreen", canvas, typeof(Image));

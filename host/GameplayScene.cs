@@ -6,10 +6,6 @@ using UnityEngine.UI;
 
 namespace Game
 {
-    /// <summary>
-    /// The scene "gameplay": the battle. GameplayManager loads the map prefab of GameData.MapID; the scene
-    /// holds the spawners and pools, the sounds and the HUD canvas.
-    /// </summary>
     public static class GameplayScene
     {
         public static void Build()
@@ -51,9 +47,6 @@ namespace Game
             manager.startWaveButton = Hud(manager);
         }
 
-        /// <summary>
-        /// The HUD canvas; returns its start-wave button.
-        /// </summary>
         private static StartWaveButton Hud(GameplayManager manager)
         {
             GameObject canvas = Wire.Obj("Canvas", (Transform)null, typeof(Canvas));
@@ -132,10 +125,6 @@ namespace Game
             return circle;
         }
 
-        /// <summary>
-        /// The tower icons of the battle, one per tower chosen on the world map; pressed and dragged, an
-        /// icon gives a tower to place.
-        /// </summary>
         private static void TowerChoice(GameObject canvas)
         {
             GameObject icons = Wire.Obj("ListTowerIcon", canvas);
@@ -160,9 +149,6 @@ namespace Game
             }
         }
 
-        /// <summary>
-        /// The special weapon chosen on the world map: pressed when ready, dragged onto the map.
-        /// </summary>
         private static void WeaponChoice(GameObject canvas)
         {
             GameObject go = Wire.Obj("WeaponChoose", canvas);
@@ -213,9 +199,6 @@ namespace Game
             return popup;
         }
 
-        /// <summary>
-        /// The gift box of the rewarded videos and its popup (money or lives).
-        /// </summary>
         private static void RewardedVideo(GameObject canvas)
         {
             GameObject go = Wire.Obj("UnityAds", canvas);

@@ -11,15 +11,10 @@ using UnityEngine.UI;
 
 namespace Game
 {
-    /// <summary>
-    /// What Unity does for the game here: the scenes and prefabs, the stand-ins of the outside services,
-    /// the frame loop and the player's input. Tests drive the game through the same calls.
-    /// </summary>
     public static class Host
     {
         public const string FirstScene = "mainmenu";
 
-        /// <summary>Set by the quit command or when the game calls Application.Quit.</summary>
         public static bool Quit
         {
             get { return quitCommand || Engine.QuitRequested; }
@@ -27,12 +22,6 @@ namespace Game
 
         internal static bool quitCommand;
 
-        /// <summary>
-        /// A fresh start: the engine and the game's singletons are reset, the ad-server stand-in runs on
-        /// 127.0.0.1 (DORTAVEX_AD_SERVER points at it, or at adServerUrl when given), the platform services
-        /// listen to PlatformEvent, scenes and prefabs are registered and the main menu is loaded.
-        /// Returns what the game printed.
-        /// </summary>
         public static string Boot(string adServerUrl = null)
         {
             return Capture(() =>
@@ -54,9 +43,6 @@ namespace Game
             });
         }
 
-        /// <summary>
-        /// The builders of the scenes the game loads, under the names it loads them by.
-        /// </summary>
         public static void RegisterScenes()
         {
             Engine.RegisterScene("mainmenu", MainMenuScene.Build);
@@ -65,18 +51,11 @@ namespace Game
             Engine.RegisterScene(InterstitialScene.Name, InterstitialScene.Build);
         }
 
-        /// <summary>
-        /// Runs one typed command (see Commands) and returns what was printed meanwhile.
-        /// </summary>
         public static string Execute(string command)
         {
             return Capture(() => Commands.Execute(command));
         }
 
-        /// <summary>
-        /// The object at a path of names from a scene root, e.g. "Canvas/SlotGroup/Slot"; "name[i]" takes
-        /// the i-th (from 0) of siblings of the same name. Inactive objects are found too.
-        /// </summary>
         public static GameObject Find(string path)
         {
             string[] parts = path.Trim().Trim('/').Split('/');
@@ -116,10 +95,6 @@ namespace Game
             return go == null ? null : go.GetComponent<T>();
         }
 
-        /// <summary>
-        /// The hierarchy under path (the whole scene without one): names, [inactive] for objects turned
-        /// off, the text of each Text and UILabel, and the position of objects drawn in the world.
-        /// </summary>
         public static string Show(string path = null)
         {
             var text = new StringBuilder();
@@ -142,9 +117,6 @@ namespace Game
             return text.ToString();
         }
 
-        /// <summary>
-        /// Boots, then runs the commands read from input, one a line, until quit or the end of input.
-        /// </summary>
         public static int Run(TextReader input, TextWriter output, string adServerUrl = null)
         {
             output.Write(Boot(adServerUrl));
@@ -165,10 +137,6 @@ namespace Game
             return 0;
         }
 
-        /// <summary>
-        /// Clears the game's singletons and Current references (static fields holding the game's own
-        /// objects), so the next use makes them afresh from storage and data.
-        /// </summary>
         public static void ResetGameState()
         {
             Assembly game = typeof(GameApplication).Assembly;

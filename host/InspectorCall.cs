@@ -5,18 +5,12 @@ using UnityEngine.UI;
 
 namespace Game
 {
-    /// <summary>
-    /// What the Unity inspector stores for a persistent call (a Button's On Click list, a UnityEvent of a
-    /// component, an NGUI button's On Click): a target, a method name and at most one argument. The call is
-    /// resolved when it fires, so in a copy made by Instantiate it reaches the copy of its target.
-    /// </summary>
     public class InspectorCall : MonoBehaviour
     {
         public UnityEngine.Object target;
         public string method;
         public string argument;
         public UnityEngine.Object objectArgument;
-        /// <summary>An NGUI button: NGUI's OnClick message fires it.</summary>
         public bool onClick;
 
         private void Awake()

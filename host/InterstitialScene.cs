@@ -4,11 +4,6 @@ using UnityEngine.UI;
 
 namespace Game
 {
-    /// <summary>
-    /// The scene "interstitial": ExampleInterstitial with its InterstitialAd (the Dortavex SDK's sample),
-    /// which loads an ad when it starts. Buttons run the sample's LoadAd and ShowAd and the ad's
-    /// LoadAdFromExternalStorage; a click on the ad's image opens its destination.
-    /// </summary>
     public static class InterstitialScene
     {
         public const string Name = "interstitial";

@@ -4,9 +4,6 @@ using UnityEngine.UI;
 
 namespace Game
 {
-    /// <summary>
-    /// The scene "mainmenu": start button, music toggle, the save slots and the quit popup.
-    /// </summary>
     public static class MainMenuScene
     {
         public static void Build()
@@ -51,9 +48,6 @@ namespace Game
             Common.LoadingScreen(canvas, false);
         }
 
-        /// <summary>
-        /// The slot group holds slot 0, the template SlotGroupController copies for the other slots.
-        /// </summary>
         private static SlotGroupController Slots(GameObject canvas)
         {
             GameObject group = Wire.Obj("SlotGroup", canvas);

@@ -7,10 +7,6 @@ using UnityEngine.UI;
 
 namespace Game
 {
-    /// <summary>
-    /// The prefabs: those Resources.Load asks for, registered under the names PrefabName gives (maps,
-    /// bullets, explosions, the menu music), and those the battle scene's components hold.
-    /// </summary>
     public static class Prefabs
     {
         public const int TowerCount = 14;
@@ -32,10 +28,6 @@ namespace Game
         public static GameObject EndGamePopup { get; private set; }
         public static AudioSource[] BattleMusic { get; private set; }
 
-        /// <summary>
-        /// The gate lines of the maps (centre lines; each gate has three lines beside it): gate 0 winds
-        /// from the top left, gate 1 comes along the bottom; both leave on the right.
-        /// </summary>
         public static readonly Vector2[][] Gates =
         {
             new[] { new Vector2(-7f, 2.2f), new Vector2(-3.5f, 2.2f), new Vector2(-3.5f, -1f), new Vector2(1f, -1f), new Vector2(1f, 1.2f), new Vector2(7f, 1.2f) },
@@ -108,10 +100,6 @@ namespace Game
             return new Vector3(v.x + d, v.y + d, 0f);
         }
 
-        /// <summary>
-        /// A battle map: its background, the lines of each gate as DOTweenPaths (the object stands at the
-        /// first point, the waypoints follow), the road as blocked ground, the shadow roads and the music.
-        /// </summary>
         private static GameObject Map(int mapId)
         {
             return Wire.Prefab(PrefabName.Instance.GetMapPrefabName(mapId), map =>
@@ -184,10 +172,6 @@ namespace Game
 
         // ---- towers, bullets, enemies ---------------------------------------------------------------
 
-        /// <summary>
-        /// A tower: its own sprite is the size shown while placing (the body and gun are children), a box
-        /// collider for the blocked-ground test, the buying, attack, sound and hellfire parts.
-        /// </summary>
         private static GameObject Tower(int id)
         {
             return Wire.Prefab("tower_" + id, tower =>
@@ -229,7 +213,6 @@ namespace Game
             });
         }
 
-        /// <summary>How each tower's bullets fly (see BulletMoveController.MoveType).</summary>
         private static BulletMoveController.MoveType MoveTypeOf(int id)
         {
             switch (id)
@@ -251,10 +234,6 @@ namespace Game
             }
         }
 
-        /// <summary>
-        /// A bullet, named "bullet_&lt;id&gt;_&lt;level&gt;" as BulletController reads it: a trigger that hits
-        /// enemies, its move, its sounds; flames and storms stay where they land and burn their area.
-        /// </summary>
         private static GameObject Bullet(string name, int id, int level)
         {
             return Wire.Prefab(name, bullet =>
@@ -293,9 +272,6 @@ namespace Game
             }).GetComponent<BulletExplosionController>();
         }
 
-        /// <summary>
-        /// An enemy: its Spine skeleton, a trigger the bullets hit, and the health bar.
-        /// </summary>
         private static GameObject Enemy(int id)
         {
             return Wire.Prefab("enemy_" + id, enemy =>
@@ -320,9 +296,6 @@ namespace Game
             });
         }
 
-        /// <summary>
-        /// The explosion of a killed enemy: its particles end, then it goes back to the pool and hides.
-        /// </summary>
         private static EnemyExplosionController EnemyExplosion(string name)
         {
             return Wire.Prefab(name, go =>
@@ -350,9 +323,6 @@ namespace Game
             }).GetComponent<PoolMemberEffectExplosionController>();
         }
 
-        /// <summary>
-        /// The strike of a special weapon: it plays, stops after a while and goes back to the pool.
-        /// </summary>
         private static PoolMemberSpecialWeaponEffectController WeaponEffect(int weaponId)
         {
             return Wire.Prefab("special_weapon_effect_" + weaponId, go =>
@@ -391,9 +361,6 @@ namespace Game
             });
         }
 
-        /// <summary>
-        /// The range indicator: two circles (a 1-unit sprite each) that TowerRangeController scales.
-        /// </summary>
         private static GameObject Range()
         {
             return Wire.Prefab("TowerRange", go =>
@@ -424,10 +391,6 @@ namespace Game
             return button;
         }
 
-        /// <summary>
-        /// The setting popup of the battle: the three toggles, resume, restart and quit, and the confirm
-        /// group for restart and quit.
-        /// </summary>
         private static GameObject Setting()
         {
             return Wire.Prefab("SettingPopup", go =>
@@ -454,9 +417,6 @@ namespace Game
             }, false);
         }
 
-        /// <summary>
-        /// The end-of-battle popup: the result, the stars, restart and continue.
-        /// </summary>
         private static GameObject EndGame()
         {
             return Wire.Prefab("EndGamePopup", go =>

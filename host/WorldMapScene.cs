@@ -4,13 +4,8 @@ using WorldMap;
 
 namespace Game
 {
-    /// <summary>
-    /// The scene "worldmap" (NGUI): the map buttons, the battle set-up popup, shop, wiki, credits,
-    /// rating, Facebook and the quit popup.
-    /// </summary>
     public static class WorldMapScene
     {
-        /// <summary>The tower slots of a battle; the battle scene has as many TowerChooseControllers.</summary>
         public const int TowerSlots = 4;
 
         public static void Build()
@@ -108,10 +103,6 @@ namespace Game
             return popup;
         }
 
-        /// <summary>
-        /// The shop grid: the template item is item 0, GridShopItemController copies it for every other
-        /// ShopParameter key.
-        /// </summary>
         private static ShopPopupController Shop(GameObject root)
         {
             GameObject go = Wire.Obj("ShopPopup", root, typeof(UISprite));
@@ -271,9 +262,6 @@ namespace Game
             Wire.Set(controller, "buttonName", Wire.Label(tab, "Label", label));
         }
 
-        /// <summary>
-        /// A wiki list: its template item (item 0) under Content, which keeps one item selected.
-        /// </summary>
         private static TList List<TList, TItem>(GameObject popup, string name) where TList : WikiScrollView where TItem : WikiItemButton
         {
             GameObject go = Wire.Obj(name, popup);

@@ -9,10 +9,6 @@ using System.Threading.Tasks;
 
 namespace AdServer
 {
-    /// <summary>
-    /// Answers GET /v2/ad/show/&lt;sdkKey&gt;/&lt;clientKey&gt;/&lt;orientation&gt; with {status, message, data}, data being an
-    /// ImageInterstitial for the game's ad unit, and serves that ad's blank PNG under /media/.
-    /// </summary>
     public static class AdServerStandIn
     {
         public const string InterstitialAdUnit = "adunit-u1-Interstitial-11";
@@ -23,17 +19,11 @@ namespace AdServer
 
         public static string RootUrl { get; private set; }
 
-        /// <summary>
-        /// The base URL of the show request, the value for DORTAVEX_AD_SERVER; null while stopped.
-        /// </summary>
         public static string ShowUrl
         {
             get { return RootUrl == null ? null : RootUrl + "/v2/ad/show"; }
         }
 
-        /// <summary>
-        /// Starts listening on 127.0.0.1 at the given port, or at a free one for 0, and returns ShowUrl.
-        /// </summary>
         public static string Start(int port = 0)
         {
             Stop();
@@ -147,9 +137,6 @@ namespace AdServer
             response.Close();
         }
 
-        /// <summary>
-        /// A white RGB PNG of the given size.
-        /// </summary>
         private static byte[] BlankPng(int width, int height)
         {
             var raw = new byte[(width * 3 + 1) * height];

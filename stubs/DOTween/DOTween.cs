@@ -5,10 +5,6 @@ using UnityEngine;
 
 namespace DG.Tweening
 {
-    /// <summary>
-    /// Runs the playing tweens once per engine frame (Engine.FrameTick) on scaled time, or on unscaled time
-    /// after SetUpdate(true); a finished tween, or one whose target was destroyed, is killed.
-    /// </summary>
     public static class DOTween
     {
         private static readonly List<Tween> running = new List<Tween>();

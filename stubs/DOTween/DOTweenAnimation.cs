@@ -4,10 +4,6 @@ using UnityEngine.UI;
 
 namespace DG.Tweening
 {
-    /// <summary>
-    /// A tween set up in the inspector on this object (its Transform, or its Graphic for Color and Fade),
-    /// made at Awake and played at once when autoPlay is on.
-    /// </summary>
     public class DOTweenAnimation : MonoBehaviour
     {
         public enum AnimationType

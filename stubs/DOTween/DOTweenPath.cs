@@ -4,10 +4,6 @@ using UnityEngine;
 
 namespace DG.Tweening
 {
-    /// <summary>
-    /// A path drawn in the editor: waypoints in world space, after the object's own position. Its tween is
-    /// made paused, and is there for the path it describes (PathLength).
-    /// </summary>
     public class DOTweenPath : MonoBehaviour
     {
         public List<Vector3> wps = new List<Vector3>();

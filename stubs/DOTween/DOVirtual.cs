@@ -3,9 +3,6 @@ namespace DG.Tweening
 {
     public static class DOVirtual
     {
-        /// <summary>
-        /// Tweens a value with no target, handing each new value to onVirtualUpdate.
-        /// </summary>
         public static Tweener Float(float from, float to, float duration, TweenCallback<float> onVirtualUpdate)
         {
             return DOTween.Add(new Tweener(null, duration, null, e => onVirtualUpdate(from + (to - from) * e)));

@@ -3,10 +3,6 @@ using System.Collections.Generic;
 
 namespace DG.Tweening
 {
-    /// <summary>
-    /// Tweens, intervals and callbacks placed on one timeline, played forward once; the tweens put in it
-    /// are run by it alone.
-    /// </summary>
     public class Sequence : Tween
     {
         private readonly List<Item> items = new List<Item>();

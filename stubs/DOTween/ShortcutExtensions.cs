@@ -6,10 +6,6 @@ namespace DG.Tweening
 {
     public static class ShortcutExtensions
     {
-        /// <summary>
-        /// Kills the running tweens whose target is this component (not those inside a Sequence), completing
-        /// them first if asked; returns how many.
-        /// </summary>
         public static int DOKill(this Component target, bool complete = false)
         {
             return DOTween.Kill(target, complete);
@@ -46,9 +42,6 @@ namespace DG.Tweening
             return Vector(target, duration, () => target.localPosition, v => target.localPosition = v, endValue);
         }
 
-        /// <summary>
-        /// Moves the target from where it is at the tween's start through every point of path.
-        /// </summary>
         public static Tweener DOPath(this Transform target, Vector3[] path, float duration, PathType pathType = PathType.Linear, PathMode pathMode = PathMode.Full3D)
         {
             Tweener t = CreatePath(target, path, duration, pathType, pathMode);

@@ -3,10 +3,6 @@ using System;
 
 namespace DG.Tweening
 {
-    /// <summary>
-    /// A timeline of delay, then duration times loops (-1 = forever), run by the DOTween stand-in's
-    /// runner each frame, or by the Sequence that holds it.
-    /// </summary>
     public abstract class Tween
     {
         public float timeScale = 1;
@@ -27,9 +23,6 @@ namespace DG.Tweening
         private float delayElapsed;
         private float position;
 
-        /// <summary>
-        /// The time the tween takes from its start, delay included; infinite when it loops forever.
-        /// </summary>
         internal float FullDuration
         {
             get { return loops < 0 ? float.PositiveInfinity : delay + duration * loops; }
@@ -40,9 +33,6 @@ namespace DG.Tweening
             get { return !ReferenceEquals(target, null) && target == null; }
         }
 
-        /// <summary>
-        /// Moves the timeline forward by dt; true once every loop has played (OnComplete then fired).
-        /// </summary>
         internal bool Advance(float dt)
         {
             if (completed)
@@ -79,9 +69,6 @@ namespace DG.Tweening
             return completed;
         }
 
-        /// <summary>
-        /// Jumps to the end of the last loop and fires OnComplete; a tween that loops forever is left as it is.
-        /// </summary>
         internal void Complete()
         {
             if (loops >= 0 && !completed)
@@ -111,14 +98,8 @@ namespace DG.Tweening
             Evaluate(local / duration);
         }
 
-        /// <summary>
-        /// Called once, when the delay has passed: takes the start values.
-        /// </summary>
         internal abstract void Startup();
 
-        /// <summary>
-        /// Shows the state at the given fraction (0..1) of one loop.
-        /// </summary>
         internal abstract void Evaluate(float fraction);
     }
 }

@@ -3,9 +3,6 @@ namespace DG.Tweening
 {
     public static class TweenExtensions
     {
-        /// <summary>
-        /// The length of a path tween's path (from the target's position until the tween starts), or -1.
-        /// </summary>
         public static float PathLength(this Tween t)
         {
             var tweener = t as Tweener;

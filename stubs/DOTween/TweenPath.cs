@@ -4,11 +4,6 @@ using UnityEngine;
 
 namespace DG.Tweening
 {
-    /// <summary>
-    /// The start point followed by the waypoints, joined by straight lines (Linear) or a Catmull-Rom spline
-    /// through every point (CatmullRom, end points doubled); positions are found by arc length, so a linear
-    /// ease gives constant speed.
-    /// </summary>
     internal class TweenPath
     {
         private const int SamplesPerSegment = 10;
@@ -52,18 +47,11 @@ namespace DG.Tweening
             }
         }
 
-        /// <summary>
-        /// The point at the given fraction (0..1) of the path's length.
-        /// </summary>
         public Vector3 PositionAt(float fraction)
         {
             return PointAt(ParamAt(fraction));
         }
 
-        /// <summary>
-        /// The rotation that turns the object along the path, toward the point lookAhead (0..1 of the path)
-        /// further on.
-        /// </summary>
         public Quaternion LookRotation(float fraction, float lookAhead)
         {
             float ahead = Math.Max(lookAhead, 0.001f);
@@ -105,9 +93,6 @@ namespace DG.Tweening
             return (low + part) / SamplesPerSegment;
         }
 
-        /// <summary>
-        /// The point at a parameter counted in segments (segment i runs from points[i] to points[i + 1]).
-        /// </summary>
         private Vector3 PointAt(float param)
         {
             int last = points.Length - 1;

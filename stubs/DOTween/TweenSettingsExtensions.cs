@@ -9,9 +9,6 @@ namespace DG.Tweening
             return t;
         }
 
-        /// <summary>
-        /// loops -1 repeats forever; Yoyo plays every other loop backward.
-        /// </summary>
         public static Tweener SetLoops(this Tweener t, int loops, LoopType loopType = LoopType.Restart)
         {
             t.loops = loops == 0 ? 1 : loops;
@@ -19,9 +16,6 @@ namespace DG.Tweening
             return t;
         }
 
-        /// <summary>
-        /// true: the tween runs on unscaled time, so it goes on while Time.timeScale is 0.
-        /// </summary>
         public static T SetUpdate<T>(this T t, bool isIndependentUpdate) where T : Tween
         {
             t.unscaledTime = isIndependentUpdate;
@@ -40,9 +34,6 @@ namespace DG.Tweening
             return t;
         }
 
-        /// <summary>
-        /// For a path tween: turns the target along the path as it moves (see PathMode).
-        /// </summary>
         public static Tweener SetLookAt(this Tweener t, float lookAhead)
         {
             t.lookAhead = lookAhead;

@@ -3,9 +3,6 @@ using System;
 
 namespace DG.Tweening
 {
-    /// <summary>
-    /// Tweens one value of its target from the value found at start-up to an end value, through an Ease.
-    /// </summary>
     public class Tweener : Tween
     {
         internal Ease ease = Ease.OutQuad;

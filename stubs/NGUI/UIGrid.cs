@@ -1,10 +1,6 @@
 // Stand-in for NGUI's UIGrid (NGUI plug-in, not available here).
 using UnityEngine;
 
-/// <summary>
-/// While enabled, lays out its active children in child order at the next Update, cellWidth by cellHeight
-/// apart, maxPerLine to a line (0: one line), then disables itself until enabled again.
-/// </summary>
 public class UIGrid : MonoBehaviour
 {
     public enum Arrangement

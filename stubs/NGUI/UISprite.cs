@@ -1,7 +1,4 @@
 // Stand-in for NGUI's UISprite (NGUI plug-in, not available here).
-/// <summary>
-/// Shows the sprite named spriteName from its atlas.
-/// </summary>
 public class UISprite : UIWidget
 {
     public UIAtlas atlas;

@@ -5,10 +5,6 @@ using UnityEngine.Events;
 
 namespace Platform
 {
-    /// <summary>
-    /// Listens to PlatformEvent: analytics are logged with their fields, ad requests are logged, and the
-    /// store answers every purchase and restore unpaid unless a test has called ApproveNextPurchase.
-    /// </summary>
     public static class PlatformServices
     {
         private static PlatformEvent attached;
@@ -19,9 +15,6 @@ namespace Platform
             Engine.Resetting += () => approveNext = false;
         }
 
-        /// <summary>
-        /// Adds the listeners to the current PlatformEvent instance, once per instance.
-        /// </summary>
         public static void Attach()
         {
             PlatformEvent events = Singleton<PlatformEvent>.Instance;
@@ -64,9 +57,6 @@ namespace Platform
             });
         }
 
-        /// <summary>
-        /// For tests only: the next purchase or restore request is answered paid and its item granted.
-        /// </summary>
         public static void ApproveNextPurchase()
         {
             approveNext = true;

@@ -5,10 +5,6 @@ namespace Spine
 {
     public delegate void CompleteDelegate(AnimationState state, int trackIndex, int loopCount);
 
-    /// <summary>
-    /// Tracks of named animations, each loop lasting LoopDuration seconds; Complete is raised at the end of
-    /// every loop (once for an animation that does not loop).
-    /// </summary>
     public class AnimationState
     {
         public const float LoopDuration = 1f;

@@ -1,9 +1,6 @@
 // Stand-in for Spine's SkeletonAnimation component (Spine runtime, not available here).
 using UnityEngine;
 
-/// <summary>
-/// Plays AnimationName on track 0 from Start and advances its state each frame on scaled time.
-/// </summary>
 public class SkeletonAnimation : MonoBehaviour
 {
     public string AnimationName;

@@ -15,10 +15,6 @@ namespace UnityEngine.Advertisements
         public Action<ShowResult> resultCallback;
     }
 
-    /// <summary>
-    /// A video ad that is watched to its end at once: Show reports Finished on the next frame.
-    /// An ad is ready whenever none is showing.
-    /// </summary>
     public static class Advertisement
     {
         private static bool showing;

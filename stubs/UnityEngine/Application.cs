@@ -11,10 +11,8 @@ namespace UnityEngine
 
         public static int targetFrameRate { get; set; } = -1;
 
-        /// <summary>Reachable unless a test sets it otherwise.</summary>
         public static NetworkReachability internetReachability { get; set; } = NetworkReachability.ReachableViaLocalAreaNetwork;
 
-        /// <summary>The GAME_DATA_PATH environment variable, else ~/.local/share/td-game.</summary>
         public static string persistentDataPath
         {
             get
@@ -29,7 +27,6 @@ namespace UnityEngine
             }
         }
 
-        /// <summary>The scene ends at the end of this frame and the builder registered under the name runs.</summary>
         public static void LoadLevel(string name)
         {
             Engine.RequestScene(name);
@@ -74,7 +71,6 @@ namespace UnityEngine.SceneManagement
     {
         public string name { get; internal set; }
 
-        /// <summary>The root objects of the scene, those kept by DontDestroyOnLoad included.</summary>
         public GameObject[] GetRootGameObjects()
         {
             var roots = new List<GameObject>();

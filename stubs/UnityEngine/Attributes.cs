@@ -30,7 +30,6 @@ namespace UnityEngine
         public string menuItem { get; }
     }
 
-    /// <summary>AddComponent adds the required components first when the object lacks them.</summary>
     [AttributeUsage(AttributeTargets.Class, AllowMultiple = true, Inherited = true)]
     public sealed class RequireComponent : Attribute
     {

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    /// <summary>A silent clip that only has a name and a length.</summary>
     public class AudioClip : Object
     {
         private readonly float clipLength;
@@ -20,11 +19,6 @@ namespace UnityEngine
         }
     }
 
-    /// <summary>
-    /// Plays silently: keeps its state and its play position, which advances with unscaled time
-    /// (times pitch) each frame unless paused or the listener is paused. A clip that is not looped
-    /// stops at its end.
-    /// </summary>
     public class AudioSource : MonoBehaviour
     {
         public AudioClip clip;

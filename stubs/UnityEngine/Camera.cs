@@ -3,17 +3,12 @@ using System;
 
 namespace UnityEngine
 {
-    /// <summary>
-    /// No drawing; maps between screen pixels and world points. Perspective by default (the
-    /// screen point's z is the distance in front of the camera), orthographic when set.
-    /// </summary>
     public class Camera : Behaviour
     {
         public float fieldOfView = 60f;
         public bool orthographic = false;
         public float orthographicSize = 5f;
 
-        /// <summary>The first enabled Camera in the scene.</summary>
         public static Camera main
         {
             get

@@ -6,7 +6,6 @@ namespace UnityEngine
         public Camera worldCamera;
     }
 
-    /// <summary>Keeps the alpha the UI would be drawn with.</summary>
     public class CanvasRenderer : Component
     {
         private float alpha = 1f;

@@ -7,11 +7,6 @@ using System.Reflection;
 
 namespace UnityEngine
 {
-    /// <summary>
-    /// The stand-in's own loop control, used by the host, the tests and the plug-in stand-ins.
-    /// One frame is a fixed 1/60 s: main-loop actions, Start, FixedUpdate, 2D triggers, Update,
-    /// Invoke timers, coroutines, LateUpdate, FrameTick, then destroys and a pending scene load.
-    /// </summary>
     public static class Engine
     {
         public const float FrameTime = 1f / 60f;
@@ -30,22 +25,16 @@ namespace UnityEngine
         private static AsyncOperation pendingOperation;
         private static int building;
 
-        /// <summary>Raised once per frame after all Updates and coroutines.</summary>
         public static event Action FrameTick;
 
-        /// <summary>Raised by Reset so that plug-in stand-ins can clear their own state.</summary>
         public static event Action Resetting;
 
-        /// <summary>Exceptions thrown by game code called from the engine (logged, as Unity does, and kept here).</summary>
         public static List<Exception> Exceptions { get; } = new List<Exception>();
 
-        /// <summary>Addresses given to Application.OpenURL.</summary>
         public static List<string> OpenedUrls { get; } = new List<string>();
 
-        /// <summary>Set by Application.Quit.</summary>
         public static bool QuitRequested { get; internal set; }
 
-        /// <summary>The name of the scene loaded last.</summary>
         public static string SceneName { get; private set; }
 
         public static void RunOnMainLoop(Action action)
@@ -63,7 +52,6 @@ namespace UnityEngine
             prefabs[name] = prefab;
         }
 
-        /// <summary>A GameObject held outside the scene: no lifecycle runs on it until it is instantiated.</summary>
         public static GameObject CreatePrefab(string name)
         {
             return new GameObject(name, false);
@@ -110,7 +98,6 @@ namespace UnityEngine
             EndOfFrame();
         }
 
-        /// <summary>Sends OnApplicationFocus(focus) to the MonoBehaviours of active objects, as when the app gains or loses focus.</summary>
         public static void SendApplicationFocus(bool focus)
         {
             foreach (MonoBehaviour mb in Behaviours.ToArray())
@@ -174,7 +161,6 @@ namespace UnityEngine
             }
         }
 
-        /// <summary>Brings every MonoBehaviour of the object and its children in line with its active/enabled state.</summary>
         internal static void Activate(GameObject go)
         {
             if (building > 0 || !go.inScene || go.isDestroyed)
@@ -252,10 +238,6 @@ namespace UnityEngine
             }
         }
 
-        /// <summary>
-        /// Calls a method of the behaviour by name, whatever its access, as Unity sends messages.
-        /// A method returning IEnumerator is run as a coroutine.
-        /// </summary>
         internal static object Call(MonoBehaviour mb, string name, params object[] args)
         {
             MethodInfo method = FindMethod(mb.GetType(), name, args.Length);

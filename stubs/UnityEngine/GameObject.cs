@@ -219,9 +219,6 @@ namespace UnityEngine
             }
         }
 
-        /// <summary>
-        /// Calls the named method (no argument, or the one given) on every MonoBehaviour of this object.
-        /// </summary>
         public void SendMessage(string methodName, object value = null)
         {
             if (!activeInHierarchy)
@@ -244,9 +241,6 @@ namespace UnityEngine
             }
         }
 
-        /// <summary>
-        /// An active object by name, or by path from a root ("Canvas/Panel/Button").
-        /// </summary>
         public static GameObject Find(string name)
         {
             string[] parts = name.Trim('/').Split(new[] { '/' }, 2);

@@ -3,10 +3,6 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    /// <summary>
-    /// Input as the host feeds it. What is fed is seen from the next frame on: a pressed key for that
-    /// one frame (down and up), the mouse and the touches until fed again.
-    /// </summary>
     public static class Input
     {
         private static HashSet<KeyCode> pressedKeys = new HashSet<KeyCode>();
@@ -18,13 +14,11 @@ namespace UnityEngine
         private static Touch[] fedTouches = new Touch[0];
         private static Touch[] touches = new Touch[0];
 
-        /// <summary>A key pressed and released: GetKeyDown and GetKeyUp are true during the next frame.</summary>
         public static void PressKey(KeyCode key)
         {
             pressedKeys.Add(key);
         }
 
-        /// <summary>The pointer position (screen pixels) and whether the left button is held.</summary>
         public static void SetMouse(Vector3 position, bool held)
         {
             fedMousePosition = position;

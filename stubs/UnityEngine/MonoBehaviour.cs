@@ -93,9 +93,6 @@ namespace UnityEngine
         }
     }
 
-    /// <summary>
-    /// A yield that keeps the coroutine waiting while keepWaiting is true (WWW derives from it).
-    /// </summary>
     public abstract class CustomYieldInstruction : IEnumerator
     {
         public abstract bool keepWaiting { get; }

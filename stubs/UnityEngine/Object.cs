@@ -135,10 +135,6 @@ namespace UnityEngine
         }
     }
 
-    /// <summary>
-    /// Instantiate as Unity does it: new components, serialised fields copied, references into the
-    /// copied hierarchy pointed at the copies.
-    /// </summary>
     internal static class Cloner
     {
         private static readonly Assembly StubAssembly = typeof(Object).Assembly;
@@ -233,7 +229,6 @@ namespace UnityEngine
             }
         }
 
-        /// <summary>Gives null serialised events and lists a new empty value, as Unity's serialiser does.</summary>
         internal static void InitSerialised(Component component)
         {
             foreach (FieldInfo f in FieldsOf(component.GetType()))

@@ -3,10 +3,6 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    /// <summary>
-    /// Emits nothing; keeps its state and its play time, which advances with scaled time each
-    /// frame. Alive while playing (or paused) within its duration, always when looped.
-    /// </summary>
     public class ParticleSystem : MonoBehaviour
     {
         public float duration = 1f;

@@ -23,7 +23,6 @@ namespace UnityEngine
     {
         public Vector2 size { get; set; } = Vector2.one;
 
-        /// <summary>Half the world size of the axis-aligned box.</summary>
         internal Vector2 Extents
         {
             get
@@ -48,10 +47,6 @@ namespace UnityEngine
         }
     }
 
-    /// <summary>
-    /// Each physics step: every pair of enabled colliders on active objects is tested for overlap,
-    /// and OnTriggerEnter2D / OnTriggerStay2D / OnTriggerExit2D go to the MonoBehaviours of both.
-    /// </summary>
     internal static class TriggerWorld
     {
         private static HashSet<(Collider2D, Collider2D)> contacts = new HashSet<(Collider2D, Collider2D)>();

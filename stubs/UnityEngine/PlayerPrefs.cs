@@ -5,9 +5,6 @@ using System.Text.Json;
 
 namespace UnityEngine
 {
-    /// <summary>
-    /// Kept in Application.persistentDataPath/PlayerPrefs.json, written on every change.
-    /// </summary>
     public static class PlayerPrefs
     {
         private sealed class Store

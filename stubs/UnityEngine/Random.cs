@@ -1,7 +1,6 @@
 // Stand-in for UnityEngine's Random (Unity engine, not available here).
 namespace UnityEngine
 {
-    /// <summary>Seeded once with a fixed seed (and again on Engine.Reset) so runs repeat.</summary>
     public static class Random
     {
         private const int Seed = 12345;
@@ -22,7 +21,6 @@ namespace UnityEngine
             get { return (float)(generator.Next(0, 16777217) / 16777216.0); }
         }
 
-        /// <summary>Max is exclusive; gives min when max is not above it.</summary>
         public static int Range(int min, int max)
         {
             if (max <= min)
@@ -32,7 +30,6 @@ namespace UnityEngine
             return generator.Next(min, max);
         }
 
-        /// <summary>Both ends inclusive.</summary>
         public static float Range(float min, float max)
         {
             return min + (max - min) * value;

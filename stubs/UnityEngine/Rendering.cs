@@ -14,12 +14,10 @@ namespace UnityEngine
         public Color color = Color.white;
     }
 
-    /// <summary>The legacy particle renderer.</summary>
     public class ParticleRenderer : Renderer
     {
     }
 
-    /// <summary>A blank placeholder image with a size in world units.</summary>
     public class Sprite : Object
     {
         private readonly Bounds spriteBounds;

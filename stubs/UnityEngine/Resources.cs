@@ -4,10 +4,6 @@ using System.IO;
 
 namespace UnityEngine
 {
-    /// <summary>
-    /// Prefabs the host registered with Engine.RegisterPrefab, and text files under Resources/ beside
-    /// the running program (&lt;path&gt;.json or &lt;path&gt;.txt).
-    /// </summary>
     public static class Resources
     {
         public static Object Load(string path)

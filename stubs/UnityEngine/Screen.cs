@@ -1,7 +1,6 @@
 // Stand-in for UnityEngine's Screen and SleepTimeout (Unity engine, not available here).
 namespace UnityEngine
 {
-    /// <summary>A fixed 1280x720 landscape screen.</summary>
     public static class Screen
     {
         public static int width { get { return 1280; } }

@@ -21,10 +21,6 @@ namespace UnityEngine
         }
     }
 
-    /// <summary>
-    /// Holds no pixels: keeps its size and the encoded image it was loaded from. The size of a
-    /// loaded image is read from its PNG or JPEG header.
-    /// </summary>
     public class Texture2D : Texture
     {
         private byte[] encoded;
@@ -39,7 +35,6 @@ namespace UnityEngine
         {
         }
 
-        /// <summary>Takes the size of the PNG or JPEG in data; anything else gives an 8x8 texture and false.</summary>
         public bool LoadImage(byte[] data)
         {
             int w;
@@ -57,13 +52,11 @@ namespace UnityEngine
             return false;
         }
 
-        /// <summary>The loaded image as it came (not re-encoded); a blank PNG of this size if none was loaded.</summary>
         public byte[] EncodeToJPG()
         {
             return EncodeToPNG();
         }
 
-        /// <summary>The loaded image as it came (not re-encoded); a blank PNG of this size if none was loaded.</summary>
         public byte[] EncodeToPNG()
         {
             if (encoded != null)

@@ -1,9 +1,6 @@
 // Stand-in for UnityEngine's Time (Unity engine, not available here).
 namespace UnityEngine
 {
-    /// <summary>
-    /// Frame time of the fixed 1/60 s step: scaled by timeScale, except the unscaled values.
-    /// </summary>
     public static class Time
     {
         internal static double timeAsDouble;

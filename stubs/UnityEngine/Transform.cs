@@ -134,17 +134,11 @@ namespace UnityEngine
             return new Vector3(b.x == 0f ? 0f : a.x / b.x, b.y == 0f ? 0f : a.y / b.y, b.z == 0f ? 0f : a.z / b.z);
         }
 
-        /// <summary>
-        /// Moves along the object's own axes.
-        /// </summary>
         public void Translate(Vector3 translation)
         {
             position += rotation * translation;
         }
 
-        /// <summary>
-        /// A child (active or not) by name, or a path of names separated by '/'.
-        /// </summary>
         public Transform Find(string path)
         {
             Transform current = this;

@@ -7,10 +7,6 @@ using System.Threading.Tasks;
 
 namespace UnityEngine
 {
-    /// <summary>
-    /// A real HTTP GET, started in the constructor on a background task. A coroutine that yields
-    /// it waits until it is done.
-    /// </summary>
     public class WWW : CustomYieldInstruction, IDisposable
     {
         private static readonly HttpClient Client = new HttpClient();

@@ -4,11 +4,6 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 
-/// <summary>
-/// Moves and scales GameObjects over scaled time, ticked once per engine frame; an object that is inactive
-/// waits, one that is destroyed drops its tweens. A new tween replaces a running one of the same kind on
-/// the same object.
-/// </summary>
 public static class iTween
 {
     public enum EaseType
@@ -38,11 +33,6 @@ public static class iTween
         return table;
     }
 
-    /// <summary>
-    /// Keys: position (Vector3 or Transform, world space), speed (units per second) or else time (1 s by
-    /// default), easetype (EaseType or its name; easeOutExpo by default), oncomplete (a method name sent to
-    /// oncompletetarget, the moved object by default).
-    /// </summary>
     public static void MoveTo(GameObject target, Hashtable args)
     {
         object position = args["position"];
@@ -68,9 +58,6 @@ public static class iTween
         ScaleTo(time, target, scale, 0, easeType);
     }
 
-    /// <summary>
-    /// The delayed form: scales to scale over time, after delay seconds.
-    /// </summary>
     public static void ScaleTo(float time, GameObject target, Vector3 scale, float delay, EaseType easeType)
     {
         Launch(new Motion
@@ -181,9 +168,6 @@ public static class iTween
         private float elapsed;
         private Vector3 start;
 
-        /// <summary>
-        /// True when the end is reached (the end value is then set exactly).
-        /// </summary>
         public bool Advance(float dt)
         {
             if (delay > 0)

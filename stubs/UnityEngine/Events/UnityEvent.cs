@@ -6,7 +6,6 @@ namespace UnityEngine.Events
 {
     public delegate void UnityAction();
 
-    /// <summary>Calls its listeners in the order they were added.</summary>
     [Serializable]
     public class UnityEvent
     {

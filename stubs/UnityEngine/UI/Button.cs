@@ -15,7 +15,6 @@ namespace UnityEngine.UI
         }
     }
 
-    /// <summary>A click runs onClick when the button is active, enabled and interactable.</summary>
     public class Button : Selectable, IPointerClickHandler
     {
         [Serializable]

@@ -1,7 +1,6 @@
 // Stand-in for UnityEngine.UI's Graphic and MaskableGraphic (Unity UI, not available here).
 namespace UnityEngine.UI
 {
-    /// <summary>Draws nothing; keeps the colour the element would be drawn with.</summary>
     [RequireComponent(typeof(CanvasRenderer))]
     [RequireComponent(typeof(RectTransform))]
     public abstract class Graphic : MonoBehaviour

@@ -6,7 +6,6 @@ namespace UnityEngine.UI
         public Sprite sprite;
         private float amount = 1f;
 
-        /// <summary>The filled share of the image, 0 to 1.</summary>
         public float fillAmount
         {
             get { return amount; }
