@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityEngine.UI;
 
 namespace Game
 {
@@ -30,20 +29,11 @@ namespace Game
 
         public static GameObject LoadingScreen(GameObject canvas, bool shown)
         {
-            GameObject go = Wire.Obj("LoadingScreen", canvas, typeof(Image));
-            LoadingController loading = Wire.Add<LoadingController>(go);
-            loading.progress = Wire.Text(go, "Progress", "0%");
+            LoadingController loading = Wire.Add<LoadingController>(canvas);
+            loading.progress = Wire.Text(canvas, "LoadingScreen", "0%");
+            GameObject go = loading.progress.gameObject;
             Wire.Text(go, "Title", "Loading...");
-            if (!shown)
-            {
-                Engine.RunOnMainLoop(() =>
-                {
-                    if (go != null && LoadingController.Current == loading)
-                    {
-                        go.SetActive(false);
-                    }
-                });
-            }
+            go.SetActive(shown);
             return go;
         }
     }
