@@ -242,7 +242,7 @@ namespace Game
                 Wire.Add<SpriteRenderer>(bullet).sprite = Art.Sprite("bullet_" + id, 0.2f, 0.2f);
                 CircleCollider2D circle = Wire.Add<CircleCollider2D>(bullet);
                 circle.isTrigger = true;
-                circle.radius = 0.25f;
+                circle.radius = MoveTypeOf(id) == BulletMoveController.MoveType.MoveFolowTarget || id == 4 ? 0.25f : 0.04f;
 
                 BulletController controller = id == 4 ? Wire.Add<MinigunBulletController>(bullet) : Wire.Add<BulletController>(bullet);
                 BulletMoveController move = Wire.Add<BulletMoveController>(bullet);
