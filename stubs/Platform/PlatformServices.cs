@@ -1,5 +1,4 @@
 // Stand-in for the platform services behind PlatformEvent (analytics, store and ad SDKs, not available here).
-using Middle;
 using UnityEngine;
 using UnityEngine.Events;
 
@@ -8,12 +7,6 @@ namespace Platform
     public static class PlatformServices
     {
         private static PlatformEvent attached;
-        private static bool approveNext;
-
-        static PlatformServices()
-        {
-            Engine.Resetting += () => approveNext = false;
-        }
 
         public static void Attach()
         {
@@ -39,49 +32,23 @@ namespace Platform
             events.showInterstitalAds.AddListener(() => Debug.Log("[Ads] show interstitial requested"));
 
             events.initInAppPurchase.AddListener(() => Debug.Log("[Store] initialised"));
-            Sell(events.restoreInAppPurchase, "restore", () => Config.Instance.Restore = true);
-            Sell(events.buyRemoveAds, "remove ads", () => Config.Instance.BlockAds = true);
-            Sell(events.buyAll, "buy all", () => Config.Instance.BuyAll = true);
-            Sell(events.buyUpdate1items, "update 1 items", () => Config.Instance.Update1 = true);
-            Sell(events.buyWeaponGravityField, "weapon 1 (gravity field)", () => UserData.Instance.SetWeaponLockStatus(1));
-            SellTower(events.buyTower8, 8);
-            SellTower(events.buyTower9, 9);
-            SellTower(events.buyTower10, 10);
-            SellTower(events.buyTower11, 11);
-            SellTower(events.buyTower12, 12);
-            SellTower(events.buyTower13, 13);
-            events.buyMission.AddListener(() =>
-            {
-                int mapId = events.misionId;
-                Answer("mission " + mapId, () => UserData.Instance.SetAreaStatus(mapId));
-            });
+            Unpaid(events.restoreInAppPurchase, "restore");
+            Unpaid(events.buyRemoveAds, "remove ads");
+            Unpaid(events.buyAll, "buy all");
+            Unpaid(events.buyUpdate1items, "update 1 items");
+            Unpaid(events.buyWeaponGravityField, "weapon 1 (gravity field)");
+            Unpaid(events.buyTower8, "tower 8");
+            Unpaid(events.buyTower9, "tower 9");
+            Unpaid(events.buyTower10, "tower 10");
+            Unpaid(events.buyTower11, "tower 11");
+            Unpaid(events.buyTower12, "tower 12");
+            Unpaid(events.buyTower13, "tower 13");
+            events.buyMission.AddListener(() => Debug.Log("[Store] mission " + events.misionId + ": not paid, nothing unlocked"));
         }
 
-        public static void ApproveNextPurchase()
+        private static void Unpaid(UnityEvent request, string item)
         {
-            approveNext = true;
-        }
-
-        private static void SellTower(UnityEvent request, int towerId)
-        {
-            Sell(request, "tower " + towerId, () => UserData.Instance.SetTowerLockStatus(towerId, true));
-        }
-
-        private static void Sell(UnityEvent request, string item, System.Action grant)
-        {
-            request.AddListener(() => Answer(item, grant));
-        }
-
-        private static void Answer(string item, System.Action grant)
-        {
-            if (!approveNext)
-            {
-                Debug.Log("[Store] " + item + ": not paid, nothing unlocked");
-                return;
-            }
-            approveNext = false;
-            Debug.Log("[Store] " + item + ": paid, unlocked");
-            grant();
+            request.AddListener(() => Debug.Log("[Store] " + item + ": not paid, nothing unlocked"));
         }
     }
 }
