@@ -70,10 +70,10 @@ namespace Game
             scrollView.listMapButton = buttons.ToArray();
         }
 
-        private static CreditPopupController Credits(GameObject root)
+        private static ClosablePopupController Credits(GameObject root)
         {
             GameObject go = Wire.Obj("CreditPopup", root, typeof(UISprite));
-            CreditPopupController popup = Wire.Add<CreditPopupController>(go);
+            ClosablePopupController popup = Wire.Add<ClosablePopupController>(go);
             Wire.Label(go, "Title", "CREDITS");
             Wire.Label(go, "Text", "Design, code and art: the game's team.\nThanks for playing!");
             go.SetActive(false);
@@ -103,10 +103,10 @@ namespace Game
             return popup;
         }
 
-        private static ShopPopupController Shop(GameObject root)
+        private static ClosablePopupController Shop(GameObject root)
         {
             GameObject go = Wire.Obj("ShopPopup", root, typeof(UISprite));
-            ShopPopupController popup = Wire.Add<ShopPopupController>(go);
+            ClosablePopupController popup = Wire.Add<ClosablePopupController>(go);
             Wire.Label(go, "Title", "SHOP");
 
             GameObject gridObject = Wire.Obj("Grid", go);

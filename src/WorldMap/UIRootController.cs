@@ -8,10 +8,10 @@ namespace WorldMap
     /// </summary>
     public class UIRootController : SingletonMonoBehaviour<UIRootController>
     {
-        public CreditPopupController creditPopupController;
+        public ClosablePopupController creditPopupController;
         public MapLevelPopupController mapLevelPopupController;
         public PanelQuitGamePopupController quitGamePopupController;
-        public ShopPopupController shopPopupController;
+        public ClosablePopupController shopPopupController;
 
         /// <summary>
         /// The slot is read in Awake, so the map buttons find their status in their Start.

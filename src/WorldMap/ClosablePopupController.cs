@@ -2,7 +2,10 @@ using UnityEngine;
 
 namespace WorldMap
 {
-    public class CreditPopupController : NGUIPopupController
+    /// <summary>
+    /// A popup that a tap on it closes: the credits and the shop of the world map.
+    /// </summary>
+    public class ClosablePopupController : NGUIPopupController
     {
         public override void Close()
         {
