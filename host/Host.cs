@@ -217,6 +217,10 @@ namespace Game
             {
                 text.Append(" [inactive]");
             }
+            if (t.localScale == Vector3.zero)
+            {
+                text.Append(" [scale 0]");
+            }
             Text uiText = go.GetComponent<Text>();
             if (uiText != null)
             {

@@ -26,7 +26,8 @@ namespace Game.Tests
         public void ChooseSlot()
         {
             UserData.Instance.SetMapStatus(0, 3);
-            Run("click Canvas/SlotsButton", "wait 1");
+            Run("load mainmenu", "click Canvas/SlotsButton", "wait 1");
+            Assert.Equal(Vector3.one, Host.Find("Canvas/SlotGroup/Slot").transform.localScale);
             Assert.Equal("3/30", TextAt(Slot + "GroupNormal/StarGroup/StarsCount"));
             Assert.Equal("Slot 2", TextAt("Canvas/SlotGroup/Slot(Clone)[0]/GroupNormal/SlotName"));
             Assert.Equal("0/30", TextAt("Canvas/SlotGroup/Slot(Clone)[0]/GroupNormal/StarGroup/StarsCount"));
