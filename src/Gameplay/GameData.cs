@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using UnityEngine;
 
 namespace Gameplay
 {
@@ -31,7 +32,7 @@ namespace Gameplay
 
 		public int CurrentHealth { get; set; }
 
-		public float Speed { get; set; }
+		public float Speed { get { return Time.timeScale; } set { Time.timeScale = value; } }
 
 		public bool IsPause { get; set; }
 
