@@ -1,4 +1,5 @@
 using Middle;
+using Parameter;
 using UnityEngine;
 
 namespace WorldMap
@@ -17,6 +18,7 @@ namespace WorldMap
         private GameObject lockIcon;
 
         private bool isLock;
+        private bool isAreaLock;
 
         private void Start()
         {
@@ -28,13 +30,17 @@ namespace WorldMap
             MapStatus mapStatus = UserData.Instance.GetMapStatus(mapId);
 
             isLock = mapStatus == MapStatus.Lock;
+            // The first map of an area also waits for the slot's stars, unless the area was bought.
+            isAreaLock = WorldMapParameter.Instance.IsFirstMissionOfArea(mapId) && !UserData.Instance.HasUnlockedMap(mapId)
+                && UserData.Instance.StarCount < WorldMapParameter.Instance.GetStarCountRequirement(mapId);
             // The test config opens every map whatever the slot says.
             if (Singleton<TestConfig>.Instance.UnlockAllMaps)
             {
                 isLock = false;
+                isAreaLock = false;
             }
 
-            lockIcon.SetActive(isLock);
+            lockIcon.SetActive(isLock || isAreaLock);
             // The status value is the star count; Lock is below zero and shows none.
             starsGroupController.Init((int)mapStatus);
         }
@@ -45,6 +51,11 @@ namespace WorldMap
 
             if (isLock)
                 return;
+            if (isAreaLock)
+            {
+                Singleton<PlatformEvent>.Instance.BuyArea(mapId);
+                return;
+            }
 
             UISoundManager.Instance.PlayClick();
             SingletonMonoBehaviour<UIRootController>.Instance.mapLevelPopupController.Open(mapId);

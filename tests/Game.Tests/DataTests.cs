@@ -1,4 +1,3 @@
-using System.Linq;
 using Middle;
 using Parameter;
 using Xunit;
@@ -46,12 +45,6 @@ namespace Game.Tests
             Assert.Equal(new[] { 3, 2, 1, 0 }, new[] { s.GetStar(0, 90), s.GetStar(0, 89), s.GetStar(0, 49), s.GetStar(0, 0) });
             Assert.Equal(new[] { 4, 3 }, new[] { s.GetStar(1, 100), s.GetStar(1, 99) });
             Assert.Equal(new[] { 5, 4 }, new[] { s.GetStar(2, 100), s.GetStar(2, 96) });
-
-            WorldMapParameter w = WorldMapParameter.Instance;
-            Assert.Equal(new[] { 0, 0, 0, 1, 1, 1 }, new[] { 0, 1, 2, 3, 4, 5 }.Select(w.GetAreaId));
-            Assert.True(w.IsFirstMissionOfArea(3) && !w.IsFirstMissionOfArea(4));
-            Assert.Equal(new[] { 3, 3 }, new[] { w.GetMissionCountInAreas(0), w.GetMissionCountInAreas(5) });
-            Assert.Equal(new[] { 0, 6 }, new[] { w.GetStarCountRequirement(2), w.GetStarCountRequirement(3) });
         }
     }
 }

@@ -53,6 +53,21 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void AreaOpensWithItsStarsOnlyAndATapAsksTheStore()
+        {
+            const string Map3 = "UIRoot/MapScrollView/Content/Map3";
+            for (int i = 0; i < 3; i++) UserData.Instance.SetMapStatus(i, 1);
+            Assert.Contains("[Store] mission 3: not paid, nothing unlocked", ToWorldMap("click " + Map3));
+            Assert.True(Shown(Map3 + "/Lock"));
+            Assert.False(Shown(P));
+
+            UserData.Instance.SetMapStatus(2, 4);
+            Run("load worldmap", "wait 2", "click " + Map3);
+            Assert.False(Shown(Map3 + "/Lock"));
+            Assert.True(Shown(P));
+        }
+
+        [Fact]
         public void ShopListsItemsAndPurchaseIsAnsweredUnpaid()
         {
             ToWorldMap("click UIRoot/ShopButton");
