@@ -219,13 +219,13 @@ namespace Game
             {
                 case 1:
                 case 9:
+                case 11:
+                case 13:
                     return BulletMoveController.MoveType.MoveToPositionAndExplosion;
                 case 3:
                 case 5:
                 case 7:
                 case 8:
-                case 11:
-                case 13:
                     return BulletMoveController.MoveType.MoveToPosition;
                 case 4:
                     return BulletMoveController.MoveType.MoveToMaxRange;
@@ -245,8 +245,11 @@ namespace Game
                 circle.radius = MoveTypeOf(id) == BulletMoveController.MoveType.MoveFolowTarget || id == 4 ? 0.25f : 0.04f;
 
                 BulletController controller = id == 4 ? Wire.Add<MinigunBulletController>(bullet) : Wire.Add<BulletController>(bullet);
+                controller.id = id;
+                controller.level = level;
                 BulletMoveController move = Wire.Add<BulletMoveController>(bullet);
                 Wire.Set(move, "moveType", MoveTypeOf(id));
+                Wire.Set(move, "lookAtTarget", id != 4);
                 BulletSoundController sound = bullet.GetComponent<BulletSoundController>();
                 sound.attackEfxPrefab = new[] { Art.SoundPrefab("bullet_fire_" + id, 0.2f) };
                 sound.sfxExplosionPrefab = new[] { Art.SoundPrefab("bullet_explode_" + id, 0.4f) };

@@ -15,12 +15,13 @@ namespace Game.Tests
             Go = "click Canvas/StartWaveButton/Button", S = "Canvas/SettingPopup(Clone)/", End = "Canvas/EndGamePopup(Clone)/",
             Tower0 = "SpawnTower/tower_0(Clone)", Ads = "Canvas/UnityAds/";
 
-        private static void Battle(int map = 0, string level = "Normal", int weapon = 0)
+        private static void Battle(int map = 0, string level = "Normal", int weapon = 0, params int[] towers)
         {
             for (int i = 0; i < map; i++) UserData.Instance.SetMapStatus(i, 3);
             string p = "click UIRoot/MapLevelPopup/", t = p + "SelectTowerGroup/Tower";
+            int[] ids = towers.Length > 0 ? towers : new[] { 0, 1, 2, 3 };
             Run("click Canvas/SlotsButton", "wait 1", "click Canvas/SlotGroup/Slot/GroupNormal/ChooseButton", "wait 2", "click UIRoot/MapScrollView/Content/Map" + map,
-                p + level + "Button", t + 0, t + 1, t + 2, t + 3, p + "SelectSkillGroup/Weapon" + weapon, "wait 1", p + "StartButton", "wait 2");
+                p + level + "Button", t + ids[0], t + ids[1], t + ids[2], t + ids[3], p + "SelectSkillGroup/Weapon" + weapon, "wait 1", p + "StartButton", "wait 2");
         }
 
         [Fact]
@@ -89,6 +90,38 @@ namespace Game.Tests
             }
             Assert.True(slowed);
             Assert.Equal(2, hitTogether);
+        }
+
+        [Fact]
+        public void BulletsKeepTheirPoolsMinigunFansAndAreaBulletsStay()
+        {
+            Run("add TestConfig TestConfigMono unlockAllTowers=true");
+            Battle(0, "Normal", 0, 4, 0, 11, 13);
+            Run(Icon + "0 -2.4 -0.2", Icon + "1 -1.2 -0.2", "click " + Ads + "GiftBox", "click " + Ads + "VideoPopup/GetMoney", "click " + Ads + "VideoPopup/CloseButton",
+                Icon + "2 -4.4 -0.2", Go);
+            var pool = (System.Collections.Generic.List<System.Collections.Generic.List<System.Collections.Generic.List<BulletController>>>)
+                typeof(SpawnBullet).GetField("pool", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(SpawnBullet.Current);
+            var seen = new System.Collections.Generic.HashSet<BulletController>();
+            float fan = 0, stayed = 0;
+            BulletController flame = null;
+            Vector3 landed = Vector3.zero;
+            for (int f = 0; f < 600; f++)
+            {
+                Run("wait 0.016");
+                BulletController[] active = Host.Find("SpawnBullet").GetComponentsInChildren<BulletController>();
+                BulletController[] fresh = active.Where(b => b is MinigunBulletController && seen.Add(b)).ToArray();
+                if (fresh.Length == 3) fan = Math.Max(fan, fresh.Max(b => b.transform.eulerAngles.z) - fresh.Min(b => b.transform.eulerAngles.z));
+                Assert.Equal(pool[11][0].Count, pool[11][0].Distinct().Count());
+                if (flame == null && (flame = active.FirstOrDefault(b => b.id == 11)) != null) landed = flame.transform.position;
+                else if (flame != null && flame.gameObject.activeSelf) { stayed = Vector3.Distance(landed, flame.transform.position) < 0.01f ? stayed + 0.016f : 0; landed = flame.transform.position; }
+            }
+            Assert.InRange(fan, 15f, 25f);
+            Assert.True(stayed > 1f);
+            Assert.InRange(Host.Find("SpawnBullet").GetComponentsInChildren<MinigunBulletController>(true).Length, 1, 20);
+            Run("click SpawnTower/tower_4(Clone)", "click " + Pop + "SellButton", "click SpawnTower/tower_11(Clone)", "click " + Pop + "SellButton", Go, "wait 10");
+            BulletController[] all = Host.Find("SpawnBullet").GetComponentsInChildren<BulletController>(true);
+            Assert.Contains(all, b => b.name == "bullet_0_0(Clone)");
+            Assert.All(all, b => Assert.StartsWith("bullet_" + b.id + "_", b.name));
         }
 
         [Fact]
