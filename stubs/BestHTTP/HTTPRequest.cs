@@ -26,22 +26,7 @@ namespace BestHTTP
         {
             int generation = HTTPManager.Generation;
             TimeSpan connectTimeout = HTTPManager.ConnectTimeout;
-            HTTPResponse cached = null;
-            if (!DisableCache)
-            {
-                lock (HTTPManager.Cache)
-                {
-                    HTTPManager.Cache.TryGetValue(Uri, out cached);
-                }
-            }
-            if (cached != null)
-            {
-                Deliver(cached, generation);
-            }
-            else
-            {
-                Task.Run(() => Deliver(Fetch(connectTimeout), generation));
-            }
+            Task.Run(() => Deliver(Fetch(connectTimeout), generation));
             return this;
         }
 
@@ -56,15 +41,7 @@ namespace BestHTTP
                     {
                         byte[] data = message.Content.ReadAsByteArrayAsync().GetAwaiter().GetResult();
                         CurrentUri = message.RequestMessage.RequestUri;
-                        var response = new HTTPResponse((int) message.StatusCode, data);
-                        if (response.IsSuccess)
-                        {
-                            lock (HTTPManager.Cache)
-                            {
-                                HTTPManager.Cache[Uri] = response;
-                            }
-                        }
-                        return response;
+                        return new HTTPResponse((int) message.StatusCode, data);
                     }
                 }
                 catch (Exception e) when (e is HttpRequestException || e is TaskCanceledException)

@@ -3,9 +3,5 @@ public static class NGUITools
 {
     public static void SetNativeSize(UIWidget widget)
     {
-        if (widget != null)
-        {
-            widget.MakePixelPerfect();
-        }
     }
 }

@@ -6,8 +6,4 @@ public class UIWidget : MonoBehaviour
     public Color color = Color.white;
     public int width = 100;
     public int height = 100;
-
-    public virtual void MakePixelPerfect()
-    {
-    }
 }

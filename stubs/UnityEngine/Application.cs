@@ -7,8 +7,6 @@ namespace UnityEngine
 {
     public static class Application
     {
-        public static event Action quitting;
-
         public static int targetFrameRate { get; set; } = -1;
 
         public static NetworkReachability internetReachability { get; set; } = NetworkReachability.ReachableViaLocalAreaNetwork;
@@ -41,7 +39,6 @@ namespace UnityEngine
         {
             Console.WriteLine("Application.Quit");
             Engine.QuitRequested = true;
-            quitting?.Invoke();
         }
 
         public static void OpenURL(string url)
@@ -90,11 +87,6 @@ namespace UnityEngine.SceneManagement
         public static Scene GetActiveScene()
         {
             return new Scene { name = Engine.SceneName };
-        }
-
-        public static void LoadScene(string sceneName)
-        {
-            Engine.RequestScene(sceneName);
         }
     }
 }

@@ -23,7 +23,6 @@ namespace UnityEngine
     {
         public AudioClip clip;
         public bool loop;
-        public bool mute;
         public float pitch = 1f;
         public bool playOnAwake = true;
         private float sourceVolume = 1f;
@@ -140,23 +139,11 @@ namespace UnityEngine
 
     public class AudioListener : Behaviour
     {
-        private static float listenerVolume = 1f;
-
         static AudioListener()
         {
-            Engine.Resetting += () =>
-            {
-                pause = false;
-                listenerVolume = 1f;
-            };
+            Engine.Resetting += () => pause = false;
         }
 
         public static bool pause { get; set; }
-
-        public static float volume
-        {
-            get { return listenerVolume; }
-            set { listenerVolume = Mathf.Clamp01(value); }
-        }
     }
 }

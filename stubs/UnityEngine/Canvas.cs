@@ -8,16 +8,8 @@ namespace UnityEngine
 
     public class CanvasRenderer : Component
     {
-        private float alpha = 1f;
-
         public void SetAlpha(float alpha)
         {
-            this.alpha = alpha;
-        }
-
-        public float GetAlpha()
-        {
-            return alpha;
         }
     }
 }

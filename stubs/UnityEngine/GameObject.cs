@@ -240,30 +240,5 @@ namespace UnityEngine
                 }
             }
         }
-
-        public static GameObject Find(string name)
-        {
-            string[] parts = name.Trim('/').Split(new[] { '/' }, 2);
-            foreach (GameObject go in Engine.SceneObjects)
-            {
-                if (!go.activeInHierarchy)
-                {
-                    continue;
-                }
-                if (parts.Length == 1 && go.name == name)
-                {
-                    return go;
-                }
-                if (parts.Length == 2 && go.transform.parentTransform == null && go.name == parts[0])
-                {
-                    Transform found = go.transform.Find(parts[1]);
-                    if (found != null && found.gameObject.activeInHierarchy)
-                    {
-                        return found.gameObject;
-                    }
-                }
-            }
-            return null;
-        }
     }
 }

@@ -42,11 +42,6 @@ namespace UnityEngine
             return touches[index];
         }
 
-        public static bool GetKeyDown(KeyCode key)
-        {
-            return frameKeys.Contains(key);
-        }
-
         public static bool GetKeyUp(KeyCode key)
         {
             return frameKeys.Contains(key);
@@ -55,11 +50,6 @@ namespace UnityEngine
         public static bool GetMouseButton(int button)
         {
             return button == 0 && mouseHeld;
-        }
-
-        public static bool GetMouseButtonDown(int button)
-        {
-            return button == 0 && mouseHeld && !mouseWasHeld;
         }
 
         public static bool GetMouseButtonUp(int button)

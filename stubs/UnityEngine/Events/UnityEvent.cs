@@ -21,11 +21,6 @@ namespace UnityEngine.Events
             calls.Remove(call);
         }
 
-        public void RemoveAllListeners()
-        {
-            calls.Clear();
-        }
-
         public void Invoke()
         {
             foreach (UnityAction call in calls.ToArray())
