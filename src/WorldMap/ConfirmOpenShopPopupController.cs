@@ -5,23 +5,10 @@ namespace WorldMap
     /// <summary>
     /// Asked when a locked item is tapped: Yes opens the shop, No closes.
     /// </summary>
-    public class ConfirmOpenShopPopupController : NGUIPopupController
+    public class ConfirmOpenShopPopupController : ClosablePopupController
     {
-        public override void Close()
-        {
-            base.Close();
-            gameObject.SetActive(false);
-        }
-
-        public override void Open()
-        {
-            base.Open();
-            gameObject.SetActive(true);
-        }
-
         public override void OnClick()
         {
-            base.OnClick();
             Close();
         }
 
