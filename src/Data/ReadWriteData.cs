@@ -39,31 +39,12 @@ namespace Data
         public ReadWriteData()
         {
             ReadConfig();
-            // A table already filled is not read again, so every table is read once.
-            if (TowerParameter.Instance.GetNumberOfTower() == 0)
-            {
-                ReadTowerParameter();
-            }
-            if (EnemyParameter.Instance.GetNumberOfEnemy() == 0)
-            {
-                ReadEnemyParameter();
-            }
-            if (StarParameter.Instance.GetStar(0, 100) == 0)
-            {
-                ReadStarParameter();
-            }
-            if (WeaponParameter.Instance.GetNumberOfWeapon() == 0)
-            {
-                ReadWeaponParameter();
-            }
-            if (WorldMapParameter.Instance.GetListMap().Count == 0)
-            {
-                ReadWorldMapParameter();
-            }
-            if (ShopParameter.Instance.dicShopItem.Count == 0)
-            {
-                ReadShopParameter();
-            }
+            ReadTowerParameter();
+            ReadEnemyParameter();
+            ReadStarParameter();
+            ReadWeaponParameter();
+            ReadWorldMapParameter();
+            ReadShopParameter();
         }
 
         /// <summary>
@@ -72,7 +53,6 @@ namespace Data
         /// </summary>
         public void ReadSlotData(int id)
         {
-            Config.Instance.SlotCount = slotCount;
             Config.Instance.SetSlotCount(slotCount);
             Config.Instance.LineCount = lineCount;
             Config.Instance.MapCount = mapCount;
