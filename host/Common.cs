@@ -1,4 +1,6 @@
+using System;
 using UnityEngine;
+using UnityEngine.UI;
 
 namespace Game
 {
@@ -25,6 +27,25 @@ namespace Game
             sounds.victory = Art.Sound(go, "Victory", 3f);
             sounds.defeat = Art.Sound(go, "Defeat", 3f);
             return sounds;
+        }
+
+        public static T QuitPopup<T>(GameObject parent, bool ngui) where T : Component
+        {
+            GameObject go = Wire.Obj("QuitGamePopup", parent, ngui ? typeof(UISprite) : typeof(Image));
+            T popup = Wire.Add<T>(go);
+            Func<GameObject, string, string, UnityEngine.Object, string, object, GameObject> button = ngui ? Wire.NguiButton : Wire.Button;
+            if (ngui)
+            {
+                Wire.Label(go, "Message", "Do you want to quit the game?");
+            }
+            else
+            {
+                Wire.Text(go, "Message", "Do you want to quit the game?");
+            }
+            button(go, "YesButton", "YES", popup, "OnClickYesButton", null);
+            button(go, "NoButton", "NO", popup, "OnClickNoButton", null);
+            go.SetActive(false);
+            return popup;
         }
 
         public static GameObject LoadingScreen(GameObject canvas, bool shown)

@@ -37,13 +37,7 @@ namespace Game
             Wire.OnClick(slots, slotGroup, "Open");
             Wire.OnClick(slots, back.GetComponent<BackToStartButtonController>(), "Show");
 
-            GameObject quit = Wire.Obj("QuitGamePopup", canvas, typeof(Image));
-            QuitGamePopupController quitPopup = Wire.Add<QuitGamePopupController>(quit);
-            Wire.Text(quit, "Message", "Do you want to quit the game?");
-            Wire.Button(quit, "YesButton", "YES", quitPopup, "OnClickYesButton");
-            Wire.Button(quit, "NoButton", "NO", quitPopup, "OnClickNoButton");
-            quit.SetActive(false);
-            canvasController.quitGamePopupController = quitPopup;
+            canvasController.quitGamePopupController = Common.QuitPopup<QuitGamePopupController>(canvas, false);
 
             Common.LoadingScreen(canvas, false);
         }

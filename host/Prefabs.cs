@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using DG.Tweening;
 using Gameplay;
@@ -76,8 +77,8 @@ namespace Game
             {
                 Enemies.Add(Enemy(id));
             }
-            EnemyExplosions = new List<EnemyExplosionController> { EnemyExplosion("enemy_explosion_0"), EnemyExplosion("enemy_explosion_1") };
-            EffectExplosions = new List<PoolMemberEffectExplosionController> { EffectExplosion(0) };
+            EnemyExplosions = new List<EnemyExplosionController> { PooledExplosion<EnemyExplosionController>("enemy_explosion_0"), PooledExplosion<EnemyExplosionController>("enemy_explosion_1") };
+            EffectExplosions = new List<PoolMemberEffectExplosionController> { PooledExplosion<PoolMemberEffectExplosionController>("effect_explosion_0", member => member.id = 0) };
             WeaponEffects = new List<PoolMemberSpecialWeaponEffectController>();
             for (int id = 0; id < WeaponCount; id++)
             {
@@ -299,31 +300,18 @@ namespace Game
             });
         }
 
-        private static EnemyExplosionController EnemyExplosion(string name)
+        private static T PooledExplosion<T>(string name, Action<T> set = null) where T : Component
         {
             return Wire.Prefab(name, go =>
             {
                 ParticleSystem particles = Wire.Add<ParticleSystem>(go);
                 particles.duration = 0.8f;
-                EnemyExplosionController explosion = Wire.Add<EnemyExplosionController>(go);
-                ParticleEffectsController effects = Wire.Add<ParticleEffectsController>(go);
-                Wire.Listen(effects, "stop", explosion, "ReturnPool");
-                Wire.Listen(effects, "stop", go, "SetActive", false);
-            }).GetComponent<EnemyExplosionController>();
-        }
-
-        private static PoolMemberEffectExplosionController EffectExplosion(int id)
-        {
-            return Wire.Prefab("effect_explosion_" + id, go =>
-            {
-                ParticleSystem particles = Wire.Add<ParticleSystem>(go);
-                particles.duration = 0.8f;
-                PoolMemberEffectExplosionController member = Wire.Add<PoolMemberEffectExplosionController>(go);
-                member.id = id;
+                T member = Wire.Add<T>(go);
+                set?.Invoke(member);
                 ParticleEffectsController effects = Wire.Add<ParticleEffectsController>(go);
                 Wire.Listen(effects, "stop", member, "ReturnPool");
                 Wire.Listen(effects, "stop", go, "SetActive", false);
-            }).GetComponent<PoolMemberEffectExplosionController>();
+            }).GetComponent<T>();
         }
 
         private static PoolMemberSpecialWeaponEffectController WeaponEffect(int weaponId)

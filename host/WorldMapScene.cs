@@ -26,7 +26,7 @@ namespace Game
             Wire.Add<FacebookButtonController>(Wire.NguiButton(root, "FacebookButton", "FACEBOOK"));
 
             uiRoot.creditPopupController = Credits(root);
-            uiRoot.quitGamePopupController = QuitPopup(root);
+            uiRoot.quitGamePopupController = Common.QuitPopup<PanelQuitGamePopupController>(root, true);
             uiRoot.shopPopupController = Shop(root);
             AskRatePopupController askRate = AskRate(root);
             WikiPopupController wiki = Wiki(root);
@@ -76,17 +76,6 @@ namespace Game
             ClosablePopupController popup = Wire.Add<ClosablePopupController>(go);
             Wire.Label(go, "Title", "CREDITS");
             Wire.Label(go, "Text", "Design, code and art: the game's team.\nThanks for playing!");
-            go.SetActive(false);
-            return popup;
-        }
-
-        private static PanelQuitGamePopupController QuitPopup(GameObject root)
-        {
-            GameObject go = Wire.Obj("QuitGamePopup", root, typeof(UISprite));
-            PanelQuitGamePopupController popup = Wire.Add<PanelQuitGamePopupController>(go);
-            Wire.Label(go, "Message", "Do you want to quit the game?");
-            Wire.NguiButton(go, "YesButton", "YES", popup, "OnClickYesButton");
-            Wire.NguiButton(go, "NoButton", "NO", popup, "OnClickNoButton");
             go.SetActive(false);
             return popup;
         }

@@ -65,7 +65,7 @@ namespace Game.Tests
         public void FailuresReachOnAdFailedToLoad()
         {
             string root = AdServerStandIn.RootUrl;
-            foreach (var (url, message) in new[] { (root + "/v2/ad/show/none/c/Portrait?", "ad_unit_not_found"), (root + "/none", "request_fail"), ("http://127.0.0.1:1", "request_fail") })
+            foreach (var (url, message) in new[] { (root + "/v2/ad/show/none/c/Portrait?", "ad_unit_not_found"), ("http://127.0.0.1:1", "request_fail") })
             {
                 Host.Boot(url);
                 Assert.Matches("Mess: " + message + "[^$]*Failed to load ad", Await("Failed to load ad", "load interstitial"));

@@ -15,15 +15,6 @@ namespace Game.Tests
             Go = "click Canvas/StartWaveButton/Button", S = "Canvas/SettingPopup(Clone)/", End = "Canvas/EndGamePopup(Clone)/",
             Tower0 = "SpawnTower/tower_0(Clone)", Ads = "Canvas/UnityAds/";
 
-        private static void Battle(int map = 0, string level = "Normal", int weapon = 0, params int[] towers)
-        {
-            for (int i = 0; i < map; i++) UserData.Instance.SetMapStatus(i, 3);
-            string p = "click UIRoot/MapLevelPopup/", t = p + "SelectTowerGroup/Tower";
-            int[] ids = towers.Length > 0 ? towers : new[] { 0, 1, 2, 3 };
-            Run("click Canvas/SlotsButton", "wait 1", "click Canvas/SlotGroup/Slot/GroupNormal/ChooseButton", "wait 2", "click UIRoot/MapScrollView/Content/Map" + map,
-                p + level + "Button", t + ids[0], t + ids[1], t + ids[2], t + ids[3], p + "SelectSkillGroup/Weapon" + weapon, "wait 1", p + "StartButton", "wait 2");
-        }
-
         [Fact]
         public void BattleStarts()
         {

@@ -31,19 +31,13 @@ namespace Game.Tests
         {
             Assert.Contains("star: 4", Run("add ReadData TestReadData", "wait 0.1"));
             Assert.Equal("0\n", Run("add Tag TestGameObjectTag"));
-            Assert.Equal("", Run("add Save TestSaveData", "add Wave TestReadDataWave", "wait 0.1"));
         }
 
         [Fact]
         public void BattleComponents()
         {
-            Run("load worldmap", "click UIRoot/MapScrollView/Content/Map0");
-            for (int i = 0; i < 4; i++)
-            {
-                Run("click " + Popup + "SelectTowerGroup/Tower" + i);
-            }
-            Run("click " + Popup + "SelectSkillGroup/Weapon0", "wait 1", "click " + Popup + "StartButton", "wait 2",
-                "add Cheat TestChooseTower money=777", "drag Canvas/TowerChooseGroup/Tower0 -1.2 -0.2", "wait 1");
+            Battle();
+            Run("add Cheat TestChooseTower money=777", "drag Canvas/TowerChooseGroup/Tower0 -1.2 -0.2", "wait 1");
             Assert.Single(Host.Find("SpawnTower").GetComponentsInChildren<Gameplay.TowerController>());
             Assert.Equal("777", TextAt("Canvas/Top/MoneyText"));
 

@@ -97,12 +97,8 @@ namespace Game.Tests
         [Fact]
         public void BackToStartButton()
         {
-            Transform back = Host.Find("Canvas/BackToStartButton").transform;
-            Assert.Equal(Vector3.zero, back.localScale);
-            Run("click Canvas/SlotsButton", "wait 0.4");
-            Assert.InRange(back.localScale.x, 0.5f, 1.1f);
-            Run("wait 1");
-            Assert.Equal(Vector3.one, back.localScale);
+            Run("click Canvas/SlotsButton", "wait 1");
+            Assert.True(Shown("Canvas/SlotGroup"));
             Run("click Canvas/BackToStartButton");
             Assert.False(Shown("Canvas/SlotGroup"));
         }

@@ -12,12 +12,6 @@ namespace Game.Tests
         private const string P = "UIRoot/MapLevelPopup/";
         private const string W = "UIRoot/WikiPopup/";
 
-        private static string ToWorldMap(params string[] then)
-        {
-            Run("click Canvas/SlotsButton", "wait 1", "click Canvas/SlotGroup/Slot/GroupNormal/ChooseButton", "wait 2");
-            return Run(then);
-        }
-
         [Fact]
         public void SetupStartsBattleAndWeaponIsRemembered()
         {
