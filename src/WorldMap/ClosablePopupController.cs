@@ -3,7 +3,7 @@ using UnityEngine;
 namespace WorldMap
 {
     /// <summary>
-    /// A popup that a tap on it closes: the credits and the shop of the world map.
+    /// A popup that a tap on it closes: the credits, the shop and the map-level popup of the world map.
     /// </summary>
     public class ClosablePopupController : NGUIPopupController
     {

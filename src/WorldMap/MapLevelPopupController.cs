@@ -7,7 +7,7 @@ namespace WorldMap
     /// Set-up of one battle: the map it was opened for, the battle level, the towers and the special
     /// weapon. Start is enabled once the tower slots and the weapon slot are full.
     /// </summary>
-    public class MapLevelPopupController : NGUIPopupController
+    public class MapLevelPopupController : ClosablePopupController
     {
         public ConfirmOpenShopPopupController confirmOpenShopPoppupController;
 
@@ -32,25 +32,6 @@ namespace WorldMap
             missionLabel.text = "Mission " + (mapId + 1);
             levelLabel.text = "" + battleLevel;
             Open();
-        }
-
-        public override void Open()
-        {
-            base.Open();
-            gameObject.SetActive(true);
-        }
-
-        public override void Close()
-        {
-            base.Close();
-            gameObject.SetActive(false);
-        }
-
-        public override void OnClick()
-        {
-            base.OnClick();
-            UISoundManager.Instance.PlayClose();
-            Close();
         }
 
         public void OnClickLevelButton(LevelMapChoiceButtonController levelButton)
