@@ -58,7 +58,8 @@ public class TowerSoundController : UnitSoundController
     }
 
     /// <summary>
-    /// Each call makes a new copy. When it plays, it is destroyed once its clip ends.
+    /// Each call makes a new copy. When it plays, it is destroyed once its clip ends; otherwise at
+    /// once.
     /// </summary>
     public void Denied()
     {
@@ -68,6 +69,10 @@ public class TowerSoundController : UnitSoundController
         {
             deniedSfx.Play();
             Destroy( deniedSfx.gameObject, deniedSfx.clip.length );
+        }
+        else if ( deniedSfx )
+        {
+            Destroy( deniedSfx.gameObject );
         }
     }
 }

@@ -272,8 +272,10 @@ namespace Gameplay
 		
 		public void ReturnPool()
 		{
-			// Cancels a pending auto-return so it cannot fire after this bullet is reused.
+			// Cancels a pending auto-return and its before-return event so neither can fire after
+			// this bullet is reused.
 			CancelInvoke("ReturnPool");
+			CancelInvoke("BeforeReturnPool");
 			OnHide();
 			SpawnBullet.Current.Push(this, id, level);
 			this.eventReturnPool.Invoke();

@@ -62,8 +62,9 @@ namespace Gameplay
 				}
 			}
 
-			// Full health stops the blinking and restores full opacity.
-			if (heath == heathsItem.Count) {
+			// Full health, or health above the danger level, stops the blinking and restores full
+			// opacity.
+			if (heath == heathsItem.Count || heath > dangerHeath) {
 				foreach (GameObject item in heathsItem) {
 					item.GetComponent<Image> ().DOKill ();
 					item.GetComponent<Image> ().color = Color.white;

@@ -47,6 +47,7 @@ public class SettingPopupController : PopupController {
         CanvasController.Current.pauseButtonController.SetIcon();
         Singleton<PlatformEvent>.Instance.analyticCataloryName = KeyAnalytics.CATA_GAMEPLAY;
         Singleton<PlatformEvent>.Instance.analyticActionName = KeyAnalytics.ACTI_RESUME;
+        Singleton<PlatformEvent>.Instance.analyticLabelName = string.Empty;
         Singleton<PlatformEvent>.Instance.analyticEvent.Invoke();
     }
 

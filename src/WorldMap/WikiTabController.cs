@@ -39,7 +39,7 @@ namespace WorldMap
             // Dims by setting alpha to 0.5 while keeping the current RGB. Selected restores full
             // white.
             buttonName.color = new Color(buttonName.color.r, buttonName.color.g, buttonName.color.b, 0.5f);
-            GetComponent<UISprite>().color = new Color(buttonName.color.r, buttonName.color.g, buttonName.color.b, 0.5f);
+            GetComponent<UISprite>().color = new Color(GetComponent<UISprite>().color.r, GetComponent<UISprite>().color.g, GetComponent<UISprite>().color.b, 0.5f);
         }
     }
 }
