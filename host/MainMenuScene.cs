@@ -45,9 +45,9 @@ namespace Game
         private static SlotGroupController Slots(GameObject canvas)
         {
             GameObject group = Wire.Obj("SlotGroup", canvas);
+            SlotGroupController slotGroup = Wire.Add<SlotGroupController>(group);
             GameObject slot = Wire.Obj("Slot", group);
             SlotController controller = Wire.Add<SlotController>(slot);
-            SlotGroupController slotGroup = Wire.Add<SlotGroupController>(group);
             slotGroup.slotController = controller;
 
             GameObject normal = Wire.Obj("GroupNormal", slot);

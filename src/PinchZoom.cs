@@ -110,7 +110,7 @@ public class PinchZoom : TouchLogic
 
         // Capped at ±30 pixels per frame so a jump cannot overshoot. Unscaled time keeps zoom
         // working while the game is paused.
-        zoomFactor = Mathf.Clamp(lastDist - currDist, -30, 30);
+        zoomFactor = Mathf.Clamp(currDist - lastDist, -30, 30);
         Camera.main.transform.Translate(Vector3.forward * zoomFactor * zoomSpeed * Time.unscaledDeltaTime);
 
         Vector3 pos = Camera.main.transform.position;

@@ -8,8 +8,8 @@ public class SpawnSpecialWeaponEffectController : SingletonMonoBehaviour<SpawnSp
     public List<PoolMemberSpecialWeaponEffectController> poolEffectExplosion = new List<PoolMemberSpecialWeaponEffectController>();
     public GameObject Get(int weaponId)
     {
-        // Checked before the pool, but a pooled instance may come from another weapon's prefab,
-        // since the pool is not split by weaponId.
+        // Checked before the pool. The pool is shared, so only an instance of this weapon's prefab
+        // is reused.
         if (weaponId >= effectExplosionsFrefab.Count)
         {
             Debug.LogError("Chua keo frefab!");
@@ -18,7 +18,8 @@ public class SpawnSpecialWeaponEffectController : SingletonMonoBehaviour<SpawnSp
         GameObject effectExplosion = null;
         if (effectExplosionsFrefab.Count > 0)
         {
-            if (poolEffectExplosion.Count == 0)
+            int indexLastPool = poolEffectExplosion.FindLastIndex(e => e.name == effectExplosionsFrefab[weaponId].name + "(Clone)");
+            if (indexLastPool < 0)
             {
                 effectExplosion = (GameObject)Instantiate(effectExplosionsFrefab[weaponId].gameObject);
                 // Copies the prefab's rotation onto the new instance; reused instances keep
@@ -27,7 +28,6 @@ public class SpawnSpecialWeaponEffectController : SingletonMonoBehaviour<SpawnSp
             }
             else
             {
-                int indexLastPool = poolEffectExplosion.Count - 1;
                 effectExplosion = poolEffectExplosion[indexLastPool].gameObject;
                 poolEffectExplosion.RemoveAt(indexLastPool);
             }

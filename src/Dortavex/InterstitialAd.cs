@@ -131,9 +131,12 @@ namespace Dortavex {
 
         private void OnAdRequestDone(int code, string mess, Ad ad) {
             Debug.Log("Code : " + code + " \n Mess: " + mess + " \n  Ad: " + ad);
-            // Any nonzero code is a failure and its message is passed to the listener.
+            // Any nonzero code is a failure and its message is passed to the listener, as is an ad
+            // that is not an interstitial.
             if (code != 0) {
                 Listener.onAdFailedToLoad(mess);
+            } else if (!(ad is Interstitial)) {
+                Listener.onAdFailedToLoad("ad_load_fail");
             } else {
                 this.ad = (Interstitial)ad;
                 LoadAdMedia();
@@ -149,6 +152,11 @@ namespace Dortavex {
             while (!www.isDone) {
                yield return www;
             }
+            if (!string.IsNullOrEmpty(www.error)) {
+                Listener.onAdFailedToLoad(www.error);
+                www.Dispose();
+                yield break;
+            }
             // Video ads never set isLoaded, so ShowAd reports "ad_is_loading" for them.
             if (ad.getAdType() == AdType.VideoInterstitial) {
                 Debug.Log("ixnenex video");
@@ -157,9 +165,9 @@ namespace Dortavex {
                 this.adMedia.texture = new Texture2D(www.texture.width, www.texture.height, TextureFormat.ARGB32, false);
                 isLoaded = true;
                 www.LoadImageIntoTexture(this.adMedia.texture as Texture2D);
-                www.Dispose();
-                www = null;
             }
+            www.Dispose();
+            www = null;
             // The display takes the ad's declared width and height, not the downloaded image's
             // size.
             this.adMedia.rectTransform.sizeDelta = new Vector2(ad.width, ad.height);

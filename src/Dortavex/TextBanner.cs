@@ -4,10 +4,10 @@ namespace Dortavex
 {
     internal class TextBanner : Banner
     {
-        private string headLine { get; set; }
-        private string shortText { get; set; }
-        private string longText { get; set; }
-        private string iconUrl { get; set; }
+        public string headLine { get; set; }
+        public string shortText { get; set; }
+        public string longText { get; set; }
+        public string iconUrl { get; set; }
 
         /// <summary>
         /// The icon is the media to download, and new Uri throws on a null or relative iconUrl.

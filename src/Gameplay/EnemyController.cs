@@ -139,6 +139,7 @@ namespace Gameplay{
 			currentHealth = enemy.health;
 			IsAir = enemy.isAir;
 			isDeathVoice = false;
+			slowPercent = 100;
 			SetOrderLayer();
 		}
 
@@ -215,6 +216,7 @@ namespace Gameplay{
 					}
 				}
 			} else {
+				slowPercent = 100;
 				if(speedPercent < 100){
 					speedPercent += 2f;
 					if(speedPercent > 100) speedPercent = 100;

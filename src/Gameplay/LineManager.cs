@@ -46,6 +46,9 @@ public class LineManager : MonoBehaviour {
             case 3:
                 getGate = gate3[line];
                 break;
+            case 4:
+                getGate = gate4[line];
+                break;
         }
         return getGate;
     }

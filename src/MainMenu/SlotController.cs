@@ -16,6 +16,7 @@ namespace MainMenu
         private const string KEY_IS_USED_SLOT = "IS_USED_SLOT";
 
         private bool isUsed;
+        private bool isOpened;
 
         private int starCount;
         private int starsTotal;
@@ -47,8 +48,10 @@ namespace MainMenu
         {
             Debug.Log("SlotController::Start");
             SetStar();
-            // Stays hidden at zero scale until the group's Open animates it.
-            Close();
+            // Stays hidden at zero scale until the group's Open animates it, unless that Open
+            // came first.
+            if (!isOpened)
+                Close();
         }
 
         void SetStar()
@@ -78,6 +81,7 @@ namespace MainMenu
         public void Open()
         {
             float time = 0.5f;
+            isOpened = true;
 
             this.transform.localScale = Vector3.zero;
             // Grows to 1.1 over 0.5 s, then settles to 1 over 0.25 s once the first tween ends,

@@ -119,8 +119,7 @@ namespace Parameter
         }
 
         /// <summary>
-        /// The level count comes from enemy 0, and CheckParameter uses it as the bound for every
-        /// id.
+        /// The level count comes from enemy 0.
         /// </summary>
         public int GetNumberOfLevel()
         {
@@ -156,7 +155,7 @@ namespace Parameter
         /// </summary>
         bool CheckParameter(int id, int level)
         {
-            if (id >= GetNumberOfEnemy() || level >= GetNumberOfLevel())
+            if (id >= GetNumberOfEnemy() || level >= listEnemy[id].Count)
             {
                 return false;
             }

@@ -136,7 +136,7 @@ namespace Parameter
 
         bool CheckParameter(int id, int level)
         {
-            if (id < 0 || level < 0 || id >= GetNumberOfTower() || level >= GetNumberOfLevel())
+            if (id < 0 || level < 0 || id >= GetNumberOfTower() || level >= listTower[id].Count)
             {
                 return false;
             }

@@ -69,13 +69,14 @@ namespace WorldMap
 			selected = false;
 			label.SetActive (true);
 			weaponIcon.DOKill ();
-			weaponIcon.DOMove (weaponParrent.transform.position, deltaTime).OnComplete (OnMoveParrentComplete);
+			Transform icon = weaponIcon, parrent = weaponParrent;
+			weaponIcon.DOMove (weaponParrent.transform.position, deltaTime).OnComplete (() => OnMoveParrentComplete (icon, parrent));
 			SingletonMonoBehaviour<UIRootController>.Instance.mapLevelPopupController.EnableStartButton (false);
 
 			ButtonEffectInOut ();
 		}
 
-		private void OnMoveParrentComplete ()
+		private void OnMoveParrentComplete (Transform weaponIcon, Transform weaponParrent)
 		{
 			weaponParrent.GetComponent<SelectWeaponButtonController> ().OnReturnComplete ();
 			// Notify the source button before destroying the icon, because the callback still

@@ -1,6 +1,12 @@
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using System.Threading.Tasks;
 using AdServer;
+using Dortavex;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -74,6 +80,41 @@ namespace Game.Tests
             }
             Assert.Contains("Failed to load ad", Run("click Canvas/ShowButton"));
             Assert.False(Shown(Panel));
+        }
+
+        private static HttpListener Answering(string data)
+        {
+            var probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            var listener = new HttpListener();
+            listener.Prefixes.Add("http://127.0.0.1:" + ((IPEndPoint)probe.LocalEndpoint).Port + "/");
+            probe.Stop();
+            listener.Start();
+            byte[] body = Encoding.UTF8.GetBytes("{\"status\":0,\"message\":\"success\",\"data\":" + data + "}");
+            Task.Run(async () =>
+            {
+                HttpListenerContext context = await listener.GetContextAsync();
+                context.Response.OutputStream.Write(body, 0, body.Length);
+                context.Response.Close();
+            });
+            return listener;
+        }
+
+        [Fact]
+        public void BannersAndFailedMediaReachOnAdFailedToLoad()
+        {
+            string banner = "{\"type\":\"TextBanner\",\"width\":320,\"height\":50,\"iconUrl\":\"" + AdServerStandIn.RootUrl + "/media/50x50.png\"}";
+            Assert.Equal(AdServerStandIn.RootUrl + "/media/50x50.png", Ad.JsonToAd(banner).getMediaUri().AbsoluteUri);
+            string missing = "{\"type\":\"ImageInterstitial\",\"width\":320,\"height\":480,\"imageUrl\":\"" + AdServerStandIn.RootUrl + "/media/gone.png\"}";
+            foreach (string data in new[] { banner, missing })
+            {
+                using (HttpListener server = Answering(data))
+                {
+                    Host.Boot(server.Prefixes.First() + "show?");
+                    Assert.Contains("Failed to load ad", Await("Failed to load ad", "load interstitial"));
+                    Assert.False(Shown(Panel));
+                }
+            }
         }
 
         [Fact]

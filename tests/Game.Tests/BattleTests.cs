@@ -44,6 +44,9 @@ namespace Game.Tests
             Assert.Equal("17/20", TextAt(Top + "HealthText"));
             Run("wait 6");
             Assert.Equal("15/20", TextAt(Top + "HealthText"));
+            LineManager lines = LineManager.Current;
+            (lines.gateCount, lines.gate4) = (5, lines.gate0);
+            Assert.Same(lines.gate0[0], lines.GetLine(4, 0));
         }
 
         [Fact]
@@ -151,8 +154,28 @@ namespace Game.Tests
             Assert.True(Shown("SpawnSpecialWeaponEffect/special_weapon_effect_1(Clone)"));
             Run("wait 2", "drag Canvas/WeaponChoose -4.5 2.2", "wait 1");
             Assert.False(Shown("SpawnSpecialWeaponEffect/special_weapon_effect_1(Clone)"));
+            Assert.Equal("special_weapon_effect_0(Clone)", SpawnSpecialWeaponEffectController.Instance.Get(0).name);
             Run("wait 37");
             Assert.True(cycle.IsReady);
+        }
+
+        [Fact]
+        public void SlowsEndWithTheirTimeAndPooledEnemiesRunUnslowed()
+        {
+            Battle();
+            Run(Go, "wait 0.5");
+            FieldInfo tween = typeof(EnemyController).GetField("tween", BindingFlags.NonPublic | BindingFlags.Instance);
+            EnemyController enemy = GameData.Instance.listActiveEnemy.Single();
+            enemy.SetSlow(100, 20);
+            Run("wait 1");
+            enemy.SetSlow(2000, 50);
+            Run("wait 0.5");
+            Assert.True(((DG.Tweening.Tween)tween.GetValue(enemy)).timeScale < 1);
+            enemy.SetSlow(60000, 30);
+            enemy.DecreaseHealth(9999);
+            Run("wait 1.5");
+            Assert.True(enemy.gameObject.activeSelf);
+            Assert.Equal(1f, ((DG.Tweening.Tween)tween.GetValue(enemy)).timeScale);
         }
 
         [Fact]
@@ -259,7 +282,7 @@ namespace Game.Tests
             Transform camera = Camera.main.transform;
             Run("touch pan 300 0");
             Assert.Equal(new Vector3(0, 0, -10), camera.position);
-            Run("touch pinch -300");
+            Run("touch pinch 300");
             Assert.InRange(camera.position.z, -9.9f, -5f);
             Run("touch pan 2000 2000");
             float half = -camera.position.z * 0.36f;

@@ -46,5 +46,15 @@ namespace Game.Tests
             Assert.Equal(new[] { 4, 3 }, new[] { s.GetStar(1, 100), s.GetStar(1, 99) });
             Assert.Equal(new[] { 5, 4 }, new[] { s.GetStar(2, 100), s.GetStar(2, 96) });
         }
+
+        [Fact]
+        public void LevelsPastAnIdsOwnListFallBack()
+        {
+            int enemy = EnemyParameter.Instance.GetNumberOfEnemy(), tower = TowerParameter.Instance.GetNumberOfTower();
+            EnemyParameter.Instance.SetEnemyParameter(new Enemy { id = enemy, level = 0, health = 9 });
+            TowerParameter.Instance.SetTowerParameter(new Tower { id = tower, level = 0, damage = 7 });
+            Assert.Equal((9, -1), (EnemyParameter.Instance.GetHealth(enemy, 0), EnemyParameter.Instance.GetHealth(enemy, 1)));
+            Assert.Equal((7, -1), (TowerParameter.Instance.GetDamage(tower, 0), TowerParameter.Instance.GetDamage(tower, 1)));
+        }
     }
 }

@@ -24,6 +24,14 @@ namespace Game.Tests
             Run("add UIRoot/General GeneralPopupController tittle=UIRoot/General/Title content=UIRoot/General/Content");
             Assert.Equal("test", TextAt("UIRoot/General/Title"));
             Assert.Equal("dong tren \n dong duoi", TextAt("UIRoot/General/Content"));
+
+            Run("add UIRoot/Shown/Title UILabel", "add UIRoot/Shown/Content UILabel");
+            Host.Find("UIRoot/Shown").SetActive(false);
+            var popup = Host.Find("UIRoot/Shown").AddComponent<GeneralPopupController>();
+            (popup.tittle, popup.content) = (Host.Find<UILabel>("UIRoot/Shown/Title"), Host.Find<UILabel>("UIRoot/Shown/Content"));
+            popup.Show("Saved", "Your game is saved.");
+            Run("wait 0.1");
+            Assert.Equal("Saved", TextAt("UIRoot/Shown/Title"));
         }
 
         [Fact]

@@ -18,8 +18,10 @@ namespace Game.Tests
             Run("add TestConfig TestConfigMono unlockAllMaps=true unlockAllWeapons=true");
             ToWorldMap("click UIRoot/MapScrollView/Content/Map2", $"click {P}NightmareButton",
                 $"click {P}SelectTowerGroup/Tower3", $"click {P}SelectTowerGroup/Tower0", $"click {P}SelectTowerGroup/Tower2",
-                $"click {P}SelectTowerGroup/Tower1", $"click {P}SelectSkillGroup/Weapon1", "wait 1");
-            Assert.NotNull(Host.Find(P + "SpecialWeaponSelected/Icon(Clone)"));
+                $"click {P}SelectTowerGroup/Tower1", $"click {P}SelectSkillGroup/Weapon0", "wait 1",
+                $"click {P}SelectSkillGroup/Weapon0", $"click {P}SelectSkillGroup/Weapon1", "wait 1");
+            Assert.Equal(new[] { "weapon_icon_1" }, Host.Find(P + "SpecialWeaponSelected").GetComponentsInChildren<UISprite>().Where(s => s.name == "Icon(Clone)").Select(s => s.spriteName));
+            Assert.Equal(Color.white, Host.Find<UISprite>(P + "SelectSkillGroup/Weapon0/Icon").color);
 
             Assert.Contains("[Analytics] view: Gameplay", Run($"click {P}StartButton", "wait 2"));
             Assert.Equal("Mission 3", TextAt("Canvas/Top/MissionText"));
