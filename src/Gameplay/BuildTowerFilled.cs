@@ -18,8 +18,7 @@ namespace Gameplay
 		/// </summary>
 		public void UpdateFilled(float percent)
 		{
-			bool flag = image != null && percent > 0f && percent <= 1f;
-			if (flag)
+			if (image != null && percent > 0f && percent <= 1f)
 			{
 				image.fillAmount = percent;
 			}
