@@ -30,10 +30,10 @@ namespace Gameplay
 			sizeSprite = GetComponent<SpriteRenderer>();
 			// Sizes are stored in hundredths of a world unit; scale is target width over sprite
 			// width, e.g. size 150 on a 0.5-wide sprite gives scale 3.
-			float num = Parameter.TowerParameter.Instance.GetSize(id, 0) / 100f;
+			float targetWidth = Parameter.TowerParameter.Instance.GetSize(id, 0) / 100f;
 			float x = transform.GetComponent<SpriteRenderer>().sprite.bounds.size.x;
-			float num2 = num / x;
-			transform.localScale = new Vector3(num2, num2, num2);
+			float scale = targetWidth / x;
+			transform.localScale = new Vector3(scale, scale, scale);
 		}
 
 		private void OnEnable()
@@ -62,8 +62,7 @@ namespace Gameplay
 		/// </summary>
 		private void OnTriggerStay2D(Collider2D col)
 		{
-			bool flag = col.tag != "bullet";
-			if (flag)
+			if (col.tag != "bullet")
 			{
 				isAvailable = false;
 			}
@@ -71,8 +70,7 @@ namespace Gameplay
 
 		private void OnTriggerExit2D(Collider2D col)
 		{
-			bool flag = col.tag != "bullet";
-			if (flag)
+			if (col.tag != "bullet")
 			{
 				isAvailable = true;
 			}
@@ -80,12 +78,10 @@ namespace Gameplay
 
 		private void OnTriggerEnter2D(Collider2D col)
 		{
-			bool flag = col.tag != "bullet";
-			if (flag)
+			if (col.tag != "bullet")
 			{
 				isAvailable = false;
-				bool flag2 = col.tag == "tower";
-				if (flag2)
+				if (col.tag == "tower")
 				{
 					col.gameObject.GetComponent<TowerController>().ShowSize(isShow: true);
 				}
@@ -94,19 +90,18 @@ namespace Gameplay
 
 		private void UpdateMoveTower()
 		{
-			bool mouseButton = Input.GetMouseButton(0);
-			if (mouseButton)
+			if (Input.GetMouseButton(0))
 			{
 				GameData.Instance.IsBuying = true;
 				Vector3 position = Camera.main.transform.position;
-				Vector3 position2 = new Vector3(Input.mousePosition.x, Input.mousePosition.y, 0f - position.z);
-				Vector3 vector = Camera.main.ScreenToWorldPoint(position2);
-				vector.z = 0f;
+				Vector3 screenPoint = new Vector3(Input.mousePosition.x, Input.mousePosition.y, 0f - position.z);
+				Vector3 worldPoint = Camera.main.ScreenToWorldPoint(screenPoint);
+				worldPoint.z = 0f;
 				// Lifts the tower above the pointer in proportion to camera distance: 0.8 units at
 				// z = -10.
-				vector += new Vector3(0f, 0.8f, 0f) * position.z / -10f;
-				transform.position = vector;
-				GameplayManager.Current.towerRange.transform.position = vector;
+				worldPoint += new Vector3(0f, 0.8f, 0f) * position.z / -10f;
+				transform.position = worldPoint;
+				GameplayManager.Current.towerRange.transform.position = worldPoint;
 				if (isAvailable)
 				{
 					OnCanBuild();
@@ -118,8 +113,7 @@ namespace Gameplay
 			}
 			else
 			{
-				bool mouseButtonUp = Input.GetMouseButtonUp(0);
-				if (mouseButtonUp)
+				if (Input.GetMouseButtonUp(0))
 				{
 					isMouseUp = true;
 				}
@@ -132,17 +126,15 @@ namespace Gameplay
 		/// </summary>
 		private void UpdateBuildTower()
 		{
-			bool flag = isMouseUp;
-			if (flag)
+			if (isMouseUp)
 			{
 				GameData.Instance.IsBuying = false;
-				bool flag2 = isAvailable;
-				if (flag2)
+				if (isAvailable)
 				{
 					RunEffectHitGround();
-					TowerController component = GetComponent<TowerController>();
-					component.enabled = true;
-					component.StartBuild(id, 0);
+					TowerController towerController = GetComponent<TowerController>();
+					towerController.enabled = true;
+					towerController.StartBuild(id, 0);
 					// Disabling this stops drag handling so the placed tower no longer follows the
 					// mouse.
 					GetComponent<BuyTower>().enabled = false;
@@ -162,11 +154,11 @@ namespace Gameplay
 		{
 			attackRangeMax = Parameter.TowerParameter.Instance.GetRangeMax(id, 0) / 100f;
 			attackRangeMin = Parameter.TowerParameter.Instance.GetRangeMin(id, 0) / 100f;
-			TowerRangeController component = GameplayManager.Current.towerRange.GetComponent<TowerRangeController>();
+			TowerRangeController rangeController = GameplayManager.Current.towerRange.GetComponent<TowerRangeController>();
 			// The shared range indicator is re-pointed to this tower each time it is enabled.
-			component.tower = base.gameObject;
-			component.SetRangeAttackMax(attackRangeMax);
-			component.SetRangeAttackMin(attackRangeMin);
+			rangeController.tower = base.gameObject;
+			rangeController.SetRangeAttackMax(attackRangeMax);
+			rangeController.SetRangeAttackMin(attackRangeMin);
 		}
 
 		private void OnCanBuild()
@@ -181,11 +173,10 @@ namespace Gameplay
 
 		private void RunEffectHitGround()
 		{
-			bool flag = hitGroundEffect;
-			if (flag)
+			if (hitGroundEffect)
 			{
-				GameObject gameObject = UnityEngine.Object.Instantiate(hitGroundEffect);
-				gameObject.transform.position = base.transform.position;
+				GameObject effect = UnityEngine.Object.Instantiate(hitGroundEffect);
+				effect.transform.position = base.transform.position;
 			}
 		}
 	}
