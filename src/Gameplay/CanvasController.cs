@@ -45,13 +45,13 @@ public class CanvasController : MonoBehaviour
 		{
 			if (null == _settingPopupController)
 			{
-				GameObject obj = Instantiate(prefabSetting) as GameObject;
+				GameObject popup = Instantiate(prefabSetting);
 				// Setting parent keeps the world transform, so scale and position are reset to fit
 				// the canvas.
-				obj.transform.parent = transform;
-				obj.transform.localScale = Vector3.one;
-				obj.transform.localPosition = Vector3.zero;
-				_settingPopupController = obj.GetComponent<SettingPopupController>();
+				popup.transform.parent = transform;
+				popup.transform.localScale = Vector3.one;
+				popup.transform.localPosition = Vector3.zero;
+				_settingPopupController = popup.GetComponent<SettingPopupController>();
 				
 				// Set only when the popup is created through this getter.
 				isSettingPopupExist = true;
@@ -72,11 +72,11 @@ public class CanvasController : MonoBehaviour
 		{
 			if (null == _endGamePupupController)
 			{
-				GameObject obj = Instantiate(prefabEndgame) as GameObject;
-				obj.transform.parent = transform;
-				obj.transform.localScale = Vector3.one;
-				obj.transform.localPosition = Vector3.zero;
-				_endGamePupupController = obj.GetComponent<EndGamePupupController>();
+				GameObject popup = Instantiate(prefabEndgame);
+				popup.transform.parent = transform;
+				popup.transform.localScale = Vector3.one;
+				popup.transform.localPosition = Vector3.zero;
+				_endGamePupupController = popup.GetComponent<EndGamePupupController>();
 			}
 			
 			return _endGamePupupController;
