@@ -9,8 +9,7 @@ namespace Gameplay
 		{
 			base.OnClick();
 			// Any speed above 1 toggles back to 1, otherwise to 1.5.
-			bool flag = GameplayManager.Current.GameSpeed > 1f;
-			if (flag)
+			if (GameplayManager.Current.GameSpeed > 1f)
 			{
 				GameplayManager.Current.GameSpeed = 1f;
 			}
@@ -20,8 +19,7 @@ namespace Gameplay
 			}
 			// While paused only the stored speed changes, so the time scale stays zero until
 			// resume applies it.
-			bool flag2 = !GameData.Instance.IsPause;
-			if (flag2)
+			if (!GameData.Instance.IsPause)
 			{
 				Time.timeScale = GameplayManager.Current.GameSpeed;
 				// Scales the physics step with time scale so physics runs the same number of steps
@@ -39,8 +37,8 @@ namespace Gameplay
 		private void SetSpeedView()
 		{
 			// Speed 1.5 is shown as X2 by adding 0.5; speed 1 shows X1.
-			float num = (GameplayManager.Current.GameSpeed == 1.5f) ? 0.5f : 0f;
-			GetComponent<Text>().text = "X" + (GameplayManager.Current.GameSpeed + num);
+			float labelOffset = (GameplayManager.Current.GameSpeed == 1.5f) ? 0.5f : 0f;
+			GetComponent<Text>().text = "X" + (GameplayManager.Current.GameSpeed + labelOffset);
 		}
 
 		public void UpdateSpeedView()
