@@ -33,8 +33,7 @@ namespace Gameplay
 		{
 			// Skips replay when re-enabled while still flagged as playing; ReturnPool clears the
 			// flag, so a pooled reuse plays again.
-			bool flag = !isPlay;
-			if (flag)
+			if (!isPlay)
 			{
 				Play();
 			}
@@ -46,14 +45,12 @@ namespace Gameplay
 			isPlay = true;
 			isStop = false;
 			isReturnPool = false;
-			bool flag = delayTimeAutoStop > 0f;
-			if (flag)
+			if (delayTimeAutoStop > 0f)
 			{
 				// Invoke is by name, so renaming Stop or ReturnPool silently breaks the timer.
 				Invoke("Stop", delayTimeAutoStop);
 			}
-			bool flag2 = delayTimeAutoReturnPool > 0f;
-			if (flag2)
+			if (delayTimeAutoReturnPool > 0f)
 			{
 				Invoke("ReturnPool", delayTimeAutoReturnPool);
 			}
