@@ -134,7 +134,7 @@ namespace Gameplay
                 // unknown id leaves enemy null and the code below throws.
                 if (pool[id].Count == 0)
                 {
-                    enemy =   ((GameObject)Instantiate(listEnemyPrefab[id])).GetComponent<EnemyController>();
+                    enemy =   Instantiate(listEnemyPrefab[id]).GetComponent<EnemyController>();
                     tempList.Add(enemy.gameObject);
                 }
                 else
@@ -191,8 +191,8 @@ namespace Gameplay
             {
                 if (g.activeSelf)
                 {
-                    EnemyController p = g.GetComponent<EnemyController>();
-                    p.ReturnPool();
+                    EnemyController enemy = g.GetComponent<EnemyController>();
+                    enemy.ReturnPool();
                 }
             }
         }
