@@ -123,12 +123,12 @@ namespace Gameplay
 		/// </summary>
 		public void ReInsertPool()
 		{
-			foreach (GameObject effect in this.tempList)
+			foreach (GameObject bulletObject in this.tempList)
 			{
-				if (effect.activeSelf)
+				if (bulletObject.activeSelf)
 				{
-					BulletController effectTemp = effect.GetComponent<BulletController>();
-					effectTemp.ReturnPool();
+					BulletController bullet = bulletObject.GetComponent<BulletController>();
+					bullet.ReturnPool();
 				}
 			}
 		}
