@@ -53,12 +53,12 @@ namespace WorldMap
 		{
 			// The copy is what flies to the slot and is destroyed on return; the original stays
 			// here, dimmed.
-			Transform tmp = GameObject.Instantiate (icon.transform);
-			tmp.transform.position = icon.transform.position;
-			tmp.transform.parent = icon.transform.parent;
-			tmp.transform.localScale = icon.transform.localScale;
+			Transform iconCopy = GameObject.Instantiate (icon.transform);
+			iconCopy.transform.position = icon.transform.position;
+			iconCopy.transform.parent = icon.transform.parent;
+			iconCopy.transform.localScale = icon.transform.localScale;
 
-			SingletonMonoBehaviour<MapLevelGroupManager>.Instance.specialWeaponSelectedButtonController.OnSelected (tmp, transform, id);
+			SingletonMonoBehaviour<MapLevelGroupManager>.Instance.specialWeaponSelectedButtonController.OnSelected (iconCopy, transform, id);
 			SelectedView ();
 			selected = true;
 			Gameplay.GameData.Instance.WeaponId = id;
