@@ -23,10 +23,10 @@ namespace WorldMap
         void ViewSmartMapPos()
         {
             // lastMapId must be a valid index into listMapButton.
-            float temp = listMapButton[lastMapId].transform.position.x;
-            float newX = temp;
+            float buttonX = listMapButton[lastMapId].transform.position.x;
+            float newX = buttonX;
 
-            if (temp > Xmin)
+            if (buttonX > Xmin)
             {
                 newX = Xmin;
             }
