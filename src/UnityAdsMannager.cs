@@ -54,8 +54,7 @@ public class UnityAdsMannager : MonoBehaviour
 
     public static bool InternetStatus()
     {
-        var result = Application.internetReachability == NetworkReachability.NotReachable ? false : true;
-        return result;
+        return Application.internetReachability == NetworkReachability.NotReachable ? false : true;
     }
 
     public void ShowGiftBox()
