@@ -106,7 +106,7 @@ public class UnityAdsMannager : MonoBehaviour
         {
             // After the second finished ad the popup closes and unpauses the game before the
             // reward is applied.
-            if (watchedVideo >= 2)
+            if (watchedVideo >= MAX_VIDEO_WATCH)
             {
                 ClosePopup();
             }
