@@ -28,7 +28,7 @@ public class SpawnEffectExplosionController : SingletonMonoBehaviour<SpawnEffect
         {
             if (poolEffectExplosion[id].Count == 0)
             {
-                effectExplosion = (GameObject)Instantiate(effectExplosionsFrefab[id].gameObject);
+                effectExplosion = Instantiate(effectExplosionsFrefab[id].gameObject);
                 effectExplosion.gameObject.transform.parent = transform;
                 // tempList records every instance ever created, so ReInsertPool can find active
                 // ones after a reset.

@@ -23,7 +23,7 @@ public class SpawnEnemyExplosionController : SingletonMonoBehaviour<SpawnEnemyEx
                 // A new instance uses a random prefab, but reuse takes the last pooled one
                 // whatever its prefab.
                 int idRandom = Random.Range(0, effectExplosionsFrefab.Count);
-                effectExplosion = (GameObject)Instantiate(effectExplosionsFrefab[idRandom].gameObject);
+                effectExplosion = Instantiate(effectExplosionsFrefab[idRandom].gameObject);
                 tempList.Add(effectExplosion);
             }
             else

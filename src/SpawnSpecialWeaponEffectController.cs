@@ -21,7 +21,7 @@ public class SpawnSpecialWeaponEffectController : SingletonMonoBehaviour<SpawnSp
             int indexLastPool = poolEffectExplosion.FindLastIndex(e => e.name == effectExplosionsFrefab[weaponId].name + "(Clone)");
             if (indexLastPool < 0)
             {
-                effectExplosion = (GameObject)Instantiate(effectExplosionsFrefab[weaponId].gameObject);
+                effectExplosion = Instantiate(effectExplosionsFrefab[weaponId].gameObject);
                 // Copies the prefab's rotation onto the new instance; reused instances keep
                 // whatever rotation they had.
                 effectExplosion.transform.eulerAngles = effectExplosionsFrefab[weaponId].transform.eulerAngles;
