@@ -19,14 +19,12 @@ public class SpawnEffect : MonoBehaviour
     //spawn special weapon explosion
     public GameObject GetSpecialWeaponEffect()
     {
-        GameObject effect = null;
         // Picks a prefab at random; Random.Range with int bounds excludes the upper bound, so
         // index is 0 to Count-1.
         int index = Random.Range(0, specialWeaponEffectsPrefab.Count);
         // Always instantiates fresh; effects added by PushSpecialWeaponEffect are never handed
         // back out here.
-        effect = (GameObject)Instantiate(specialWeaponEffectsPrefab[index]);
-        return effect;
+        return Instantiate(specialWeaponEffectsPrefab[index]);
     }
 
     public void PushSpecialWeaponEffect(EffectsController effect)
