@@ -41,9 +41,9 @@ namespace Dortavex {
             }
         }
 
-        public void LoadAd(AdRequest ad) {
+        public void LoadAd(AdRequest request) {
             AdLoader loader = new AdLoader(OnAdRequestDone);
-            loader.Send(ad);
+            loader.Send(request);
         }
 
         public void SaveAdToExternalStorage() {
