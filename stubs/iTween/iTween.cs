@@ -35,20 +35,20 @@ public static class iTween
 
     public static void MoveTo(GameObject target, Hashtable args)
     {
-        object position = args["position"];
+        object position = args[iTweenKey.MoveTo.position];
         Vector3 end = position is Transform ? ((Transform) position).position : (Vector3) position;
         var motion = new Motion
         {
             target = target,
             kind = Kind.Move,
             time = Number(args, "time", 1),
-            speed = Number(args, "speed", 0),
-            ease = args.ContainsKey("easetype") ? ToEase(args["easetype"]) : EaseType.easeOutExpo,
+            speed = Number(args, iTweenKey.MoveTo.speed, 0),
+            ease = args.ContainsKey(iTweenKey.MoveTo.easetype) ? ToEase(args[iTweenKey.MoveTo.easetype]) : EaseType.easeOutExpo,
             end = end,
             get = () => target.transform.position,
             set = v => target.transform.position = v,
-            onComplete = args["oncomplete"] as string,
-            onCompleteTarget = args["oncompletetarget"] as GameObject ?? target
+            onComplete = args[iTweenKey.MoveTo.oncomplete] as string,
+            onCompleteTarget = args[iTweenKey.MoveTo.oncompletetarget] as GameObject ?? target
         };
         Launch(motion);
     }
