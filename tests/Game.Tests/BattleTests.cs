@@ -234,7 +234,7 @@ namespace Game.Tests
             Run(Go, Icon + "0 -1.2 -0.2", Icon + "1 -2.4 -0.2", "wait 30", Icon + "2 2.2 -0.6", "wait 60", "key Escape");
             Assert.Equal("Victory!", TextAt(End + "Status"));
             Assert.False(Shown(S));
-            Assert.Equal(3, Host.Find("Canvas/EndGamePopup(Clone)/Stars").GetComponentsInChildren<UnityAnimation>().Length);
+            Assert.Equal(3, Host.Find(End + "Stars").GetComponentsInChildren<UnityAnimation>().Length);
             Data.ReadWriteData.Instance.ReadSlotData(0);
             Assert.Equal(new[] { MapStatus.ThreeStar, MapStatus.ZeroStar, MapStatus.Lock }, UserData.Instance.GetMapStatus().GetRange(0, 3));
             Run("click " + End + "ContinueButton", "wait 2");
@@ -301,7 +301,7 @@ namespace Game.Tests
             Run("click " + Tower0, "click " + Pop + "UpgradeButton", "click " + Pop + "HellfireButton");
             Assert.Equal("Lv 1/5", TextAt(Pop + "Level"));
             Assert.Equal(8, Host.Find<TowerController>(Tower0).GetFinalDamage());
-            Run("click Canvas/UnityAds/GiftBox", "click " + Ads + "VideoPopup/GetMoney", "click " + Ads + "VideoPopup/CloseButton", Icon + "2 -1.2 -0.2");
+            Run("click " + Ads + "GiftBox", "click " + Ads + "VideoPopup/GetMoney", "click " + Ads + "VideoPopup/CloseButton", Icon + "2 -1.2 -0.2");
             Assert.Equal("250", TextAt(Top + "MoneyText"));
         }
 
