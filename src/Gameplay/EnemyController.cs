@@ -156,15 +156,15 @@ namespace Gameplay{
 			
 			currentHealth -= damage;
 		}
-		public void DecreaseHealth(int health) {
-			currentHealth -= health;
+		public void DecreaseHealth(int damage) {
+			currentHealth -= damage;
 		}
-		public void DecreaseHealth(int health, int speedPercent) {
-			DecreaseHealth(health);
+		public void DecreaseHealth(int damage, int speedPercent) {
+			DecreaseHealth(damage);
 			SetSpeedPercent(speedPercent);
 		}
-		public void DecreaseHealth(int health, int speedPercent, int timeSlow){
-			DecreaseHealth(health);
+		public void DecreaseHealth(int damage, int speedPercent, int timeSlow){
+			DecreaseHealth(damage);
 			SetSlow(timeSlow, speedPercent);
 		}
 		public void SetSpeedPercent(int percent) {
