@@ -60,7 +60,7 @@ namespace Data
             Slot slot = new Slot();
             slot.Id = id;
             slot.mapStatus = DataDelivery.Instance.ReadMapStatus(id, mapCount);
-            slot.towerLockStatus = DataDelivery.Instance.ReadTowerLockStatus(id, GetUnlockDefault(unlockedTowers, TowerParameter.Instance.GetNumberOfTower()));
+            slot.towerUnlockStatus = DataDelivery.Instance.ReadTowerLockStatus(id, GetUnlockDefault(unlockedTowers, TowerParameter.Instance.GetNumberOfTower()));
             slot.weaponUnlockStatus = DataDelivery.Instance.ReadWeaponUnlockStatus(id, GetUnlockDefault(unlockedWeapons, WeaponParameter.Instance.GetNumberOfWeapon()));
             slot.mapsIdUnlockBuyMoney = DataDelivery.Instance.ReadMapsIdUnlockBuyMoney(id);
             foreach (MapStatus status in slot.mapStatus)

@@ -11,7 +11,7 @@ namespace Middle
         public int Id;
         public int starCount;
         public int starTotal;
-        public List<bool> towerLockStatus = new List<bool>();
+        public List<bool> towerUnlockStatus = new List<bool>();
         public List<bool> weaponUnlockStatus = new List<bool>();
         public List<MapStatus> mapStatus = new List<MapStatus>();
         public List<int> mapsIdUnlockBuyMoney = new List<int>();

@@ -198,7 +198,7 @@ namespace Middle
         {
             SlotIdSelecting = slot.Id;
             mapStatus = slot.mapStatus;
-            towerUnlockStatus = slot.towerLockStatus;
+            towerUnlockStatus = slot.towerUnlockStatus;
             weaponUnlockStatus = slot.weaponUnlockStatus;
             mapsIdUnlockBuyMoney = slot.mapsIdUnlockBuyMoney;
         }
