@@ -154,10 +154,10 @@ namespace Gameplay
 		private void GetIdLevelFolowName()
 		{
 			string name = this.gameObject.name;
-			string temp = name.Substring(prefix.Length);
-			int temp1 = temp.IndexOf("_");
-			id = int.Parse(temp.Substring(0, temp1));
-			level = int.Parse(temp.Substring(temp1 + 1, 1));
+			string idAndLevel = name.Substring(prefix.Length);
+			int separator = idAndLevel.IndexOf("_");
+			id = int.Parse(idAndLevel.Substring(0, separator));
+			level = int.Parse(idAndLevel.Substring(separator + 1, 1));
 		}
 
 		private void OnTriggerEnter2D(Collider2D coll)
