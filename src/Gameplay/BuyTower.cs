@@ -31,8 +31,8 @@ namespace Gameplay
 			// Sizes are stored in hundredths of a world unit; scale is target width over sprite
 			// width, e.g. size 150 on a 0.5-wide sprite gives scale 3.
 			float targetWidth = Parameter.TowerParameter.Instance.GetSize(id, 0) / 100f;
-			float x = transform.GetComponent<SpriteRenderer>().sprite.bounds.size.x;
-			float scale = targetWidth / x;
+			float spriteWidth = transform.GetComponent<SpriteRenderer>().sprite.bounds.size.x;
+			float scale = targetWidth / spriteWidth;
 			transform.localScale = new Vector3(scale, scale, scale);
 		}
 
